@@ -43,4 +43,9 @@ namespace STICCI
 
 
     }
+
+    /// <summary>
+    /// Distance between two elements.
+    /// </summary>
+    public delegate float MyFunctionDistance(Element el1, Element el2);
 }

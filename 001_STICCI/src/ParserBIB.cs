@@ -308,7 +308,7 @@ namespace STICCI
                 WriteLine(key.ToLower() + "={" + data+"},");
         }
         /// <summary>
-        /// Joins a list into one field as key={a, b}. For authors, the separator "and " plus the
+        /// Joins a list into one field as key={a, b}. For authors, the separator " and " plus the
         /// added space gives "X and  Y". An empty or null list writes nothing.
         /// </summary>
         private void WriteField(string key, List<string> listData,string separator)
@@ -361,7 +361,7 @@ namespace STICCI
                             else authorString += aInfo.FirstName.Trim();
                             tmpListAuthors.Add(authorString);
                         }
-                        WriteField("author", tmpListAuthors, "and ");
+                        WriteField("author", tmpListAuthors, " and ");
                     }
                     string strTitle = element.DocumentTitle;
                     if (element.DocumentTitleMoreInfo != null) strTitle += " [" + element.DocumentTitleMoreInfo + "]";

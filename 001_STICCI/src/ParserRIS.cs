@@ -312,10 +312,10 @@ namespace STICCI
                                             stiEl.codeN = regexp.Match(stringVal).Result("${value}").Trim();
                                         break;
                                     }
-                                    // This test for "doi" appears anywhere in the text and is
-                                    // checked after CODEN. Note text that contains "doi" but none
-                                    // of the earlier phrases is taken as a DOI.
-                                    regexp = new Regex(@"(?<doi>doi)(?<value>.*)", RegexOptions.IgnoreCase);
+                                    // This test for "doi" is checked after CODEN, and only at the
+                                    // start of the note, so notes that merely contain a DOI, such
+                                    // as references, reach their own tests below.
+                                    regexp = new Regex(@"^(?<doi>doi)(?<value>.*)", RegexOptions.IgnoreCase);
                                     if (regexp.Match(stringVal).Success)
                                     {
                                         if (regexp.Match(stringVal).Result("${doi}") != "" && regexp.Match(stringVal).Result("${value}") != "")

@@ -1424,8 +1424,9 @@ namespace STICCI
             }
         }
         /// <summary>
-        /// Rebuilds a reference as "Authors, (Year) Title, Journal, Vol (Issue), pp. P, DOI D,
-        /// Other". A word ending in "." is followed by ", " only when it looks like initials, such
+        /// Rebuilds a reference as "Authors, Title (Year) Journal, Vol (Issue), pp. P, DOI D,
+        /// Other", the layout ParseReference reads. A word ending in "." is followed by ", " only
+        /// when it looks like initials, such
         /// as "J.K.".
         /// </summary>
         private string GetReferenceString(Reference refer)
@@ -1453,8 +1454,8 @@ namespace STICCI
                 }
                 else  resultStr = resultStr + author + ", ";
             }
+            if (refer.Title != "") resultStr = resultStr + refer.Title + " ";
             if (refer.Year > 0) resultStr += "(" + refer.Year + ") ";
-            if (refer.Title != "") resultStr = resultStr + refer.Title + ", ";
             if (refer.Journal != "") resultStr = resultStr + refer.Journal + ", ";
             if (refer.Vol != "") resultStr += refer.Vol;
             if (refer.Issue != "") resultStr = resultStr + " (" + refer.Issue + ")";

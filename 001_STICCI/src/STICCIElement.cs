@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.Windows;
-using GUI_For_STICCI;
 using System.Linq;
 using System.Collections.Concurrent;
 using MiscellaneousUtilities;

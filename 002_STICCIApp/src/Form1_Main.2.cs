@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using STICCI;
 using OfficeOpenXml;
-using OfficeOpenXml.Core.ExcelPackage;
 using static STICCI.DataCollection;
 using OfficeOpenXml.Table;
 
