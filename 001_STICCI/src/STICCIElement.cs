@@ -288,6 +288,11 @@ namespace STICCI
 			publicationName = newPublicationName;
 		}
 
+		public void ReplaceAbreviatedSourceTitle(string newAbreviatedSourceTitle)
+		{
+			abreviatedSourceTitle = newAbreviatedSourceTitle;
+		}
+
 		public void ReplaceYear(int yearNew)
 		{
 			yearPublished = yearNew;

@@ -465,10 +465,11 @@ namespace STICCIApp
         {
             foreach (STICCIElement element in listElements)
             {
-                // Elements are looked up by their publication name.
-                if (listChanges.ContainsKey(element.PublicationName))
+                // Elements are looked up by their abbreviated source title, the value that the
+                // statistics count.
+                if (element.AbreviatedSourceTitle != null && listChanges.ContainsKey(element.AbreviatedSourceTitle))
                 {
-                    element.ReplacePublicationName((string)listChanges[element.PublicationName]);
+                    element.ReplaceAbreviatedSourceTitle((string)listChanges[element.AbreviatedSourceTitle]);
                 }
             }
         }
@@ -512,6 +513,18 @@ namespace STICCIApp
 
         public void ApplyChangesCitedYears(List<STICCIElement> listElements)
         {
+            foreach (STICCIElement element in listElements)
+            {
+                if (element.References != null)
+                {
+                    foreach (Reference reference in element.References)
+                    {
+                        // Only the year is given, so ReplaceReference changes the year alone.
+                        if (reference.Year > 0 && listChanges.ContainsKey(reference.Year.ToString()))
+                            reference.ReplaceReference(null, null, null, reference.Year, null, null, null, null, null, null, Int32.Parse((string)listChanges[reference.Year.ToString()]), null, null, null);
+                    }
+                }
+            }
         }
     }
 

@@ -187,7 +187,8 @@ namespace STICCIApp {
                     // that width. They are taken out of the shared space first.
                     int widthText = (int)gfx.MeasureString(listDataGridsColumnsToResize[j].maxLenghtText, stretchFont).Width + 10;
                     if(widthText < minWidth) {
-                        dataGrid.Columns[listDataGridsColumnsToResize[j].idCol].Width = widthText;
+                        // A width below MinimumWidth is raised to it, as .NET does; Mono throws.
+                        dataGrid.Columns[listDataGridsColumnsToResize[j].idCol].Width = Math.Max(widthText, dataGrid.Columns[listDataGridsColumnsToResize[j].idCol].MinimumWidth);
                         availableWidth -= widthText;
                     } else {
                         pendingColsWithWords.Add(j);
@@ -205,7 +206,7 @@ namespace STICCIApp {
                     // It then becomes the fill column so that it takes any slack.
                     if(widthText > availableWidth * proportion / 100) {
                         colForFill = idCol;
-                        dataGrid.Columns[idCol].Width = availableWidth * proportion / 100;
+                        dataGrid.Columns[idCol].Width = Math.Max(availableWidth * proportion / 100, dataGrid.Columns[idCol].MinimumWidth);
                     } else {
                         dataGrid.Columns[idCol].Width = widthText;
                     }

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using STICCIApp;
+using Xunit;
+
+namespace STICCI.Tests
+{
+    /// <summary>
+    /// The jobs of steps 2 and 3 as the windows join them: a search button builds its options,
+    /// runs FindSimilars, the results window fills its grids and is applied with its default picks,
+    /// and the changes reach the data. Run under xvfb-run; the windows open on its display.
+    /// </summary>
+    public class ProgramTests
+    {
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static void Call(object owner, string method)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Clicks a button whose handler opens a modal window of type T, and lets act answer that
+        /// window once it is ready (act returns true when done).
+        /// </summary>
+        private static void ClickAndAnswer<T>(object owner, string handler, Func<T, bool> act) where T : Form
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            bool answered = false;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T window = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (!answered && window != null)
+                    answered = act(window);
+                // A window left open (a message, a failed answer) is closed so the test ends.
+                if (DateTime.Now > deadline)
+                {
+                    timer.Stop();
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                        if (open.Modal)
+                            open.Close();
+                }
+            };
+            timer.Start();
+            Call(owner, handler);
+            timer.Stop();
+        }
+
+        private static Form2_SearchSimilarities Step2(DataCollection data)
+        {
+            return new Form2_SearchSimilarities(data, "STICCI.eu", new STICCIClass(), new Form(), new HelpProvider());
+        }
+
+        /// <summary>
+        /// Runs the search of a step-2 button and applies the results window's default picks.
+        /// </summary>
+        private static void Search(Form2_SearchSimilarities form2, string button)
+        {
+            ClickAndAnswer<Form3_SimilaritiesWindow>(form2, button, form3 =>
+            {
+                if (Field(form3, "listDataGrids") == null)
+                    return false;
+                ((Button)Field(form3, "but_ApplyNow")).PerformClick();
+                return true;
+            });
+        }
+
+        private static List<string> Values(DataCollection data, string counter)
+        {
+            return data.GetStatistics(data.countersCollection.GetItem(counter)).Select(kv => kv.Key + "=" + kv.Value).ToList();
+        }
+
+        [Fact]
+        public void CitingAuthorsSearchMergesTheMisspelledName()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+
+            Search(Step2(data), "but_ResultsCitingAuthors_Click");
+
+            Assert.Equal(new[] { "Garcia B=1", "Rodriguez A=2", "Smith J=1" }, Values(data, "Most citing authors"));
+        }
+
+        [Fact]
+        public void CitedAuthorsSearchMergesTheMisspelledName()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_scopus.txt"));
+
+            Search(Step2(data), "but_ResultsCitedAuthors_Click");
+
+            Assert.Equal(new[] { "Rodrigues A. Garcia B.=2", "Smith J.=1" }, Values(data, "Most cited authors"));
+        }
+
+        [Fact]
+        public void CitationsSearchMakesTheCitationsOfOneDoiEqual()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_scopus.txt"));
+
+            Search(Step2(data), "but_ResultsCitations_Click");
+
+            Reference first = data.Elements[0].References[0];
+            Reference other = data.Elements[1].References[0];
+            Assert.Equal("Rodrigues A. Garcia B.|Variants of author names", first.Author + "|" + first.Title);
+            Assert.Equal(first.GetFullReferenceString(), other.GetFullReferenceString());
+            Assert.Equal("Citation indexes", data.Elements[0].References[1].Title);
+        }
+
+        [Fact]
+        public void JournalsSearchTakesTheAbbreviationFromTheExternalList()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            Form2_SearchSimilarities form2 = Step2(data);
+            ((TextBox)Field(form2, "tb_PathJournals")).Text = FormatTests.Sample("journals.txt");
+            ((RadioButton)Field(form2, "rb_Abbreviated")).Checked = true;
+
+            Search(form2, "but_ResultsJournals_Click");
+
+            Assert.Equal(new[] { "J DOC=1", "J INFORMETRS=1", "SCIENTOMETRICS=2" }, Values(data, "Most cited journals"));
+        }
+
+        [Fact]
+        public void ToponymsSearchMendsCountriesAndThenCities()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            Form2_SearchSimilarities form2 = Step2(data);
+            ((TextBox)Field(form2, "tb_PathToponyms")).Text = FormatTests.Sample("toponyms.txt");
+
+            Search(form2, "but_ResultsToponyms_Click");
+
+            Assert.Equal(new[] { "Spain=2", "USA=1" }, Values(data, "Most citing countries"));
+            Assert.Equal(new[] { "Cambridge=1", "Granada=2" }, Values(data, "Most citing cities"));
+        }
+
+        /// <summary>
+        /// Merges values in the statistics window as the user does: check their rows, Merge, pick
+        /// the value to keep in the merge dialog and Replace.
+        /// </summary>
+        [Theory]
+        [InlineData("Most citing authors", "Smith J", "Garcia B", "Garcia B=2")]
+        [InlineData("Most cited years", "1999", "2001", "2001=3")]
+        [InlineData("Most citing journals", "J INFORMETR", "SCIENTOMETRICS", "SCIENTOMETRICS=2")]
+        public void StatisticsMergeChangesTheDataThatIsExported(string counter, string merged, string kept, string expected)
+        {
+            STICCIClass sticci = new STICCIClass();
+            DataCollection data = sticci.Parse(FormatTests.Sample("sample_wos.txt"));
+            Form2b_Statistics statistics = new Form2b_Statistics(data, counter, new Form());
+            DataGridView grid = (DataGridView)Field(statistics, "dgv_Stats");
+            List<int> selectedRows = (List<int>)Field(statistics, "selectedRows");
+            for (int i = 0; i < grid.Rows.Count; i++)
+                if ((string)grid.Rows[i].Cells[1].Value == merged || (string)grid.Rows[i].Cells[1].Value == kept)
+                    selectedRows.Add(i);
+
+            ClickAndAnswer<Form2c_Merge>(statistics, "but_Merge_Click", merge =>
+            {
+                CustomDataGridView choices = (CustomDataGridView)Field(merge, "dgv_Stats");
+                int row = Enumerable.Range(0, choices.Rows.Count).First(i => (string)choices.Rows[i].Cells[1].Value == kept);
+                typeof(CustomDataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(choices, new object[] { new DataGridViewCellEventArgs(0, row) });
+                ((Button)Field(merge, "but_Replace")).PerformClick();
+                return true;
+            });
+
+            Assert.Contains(expected, Values(data, counter));
+            Assert.DoesNotContain(Values(data, counter), v => v.StartsWith(merged + "="));
+            string written = Path.GetTempFileName();
+            sticci.Write(data, FormatFile.WOS, written);
+            Assert.Equal(Values(data, counter), Values(sticci.Parse(written), counter));
+        }
+    }
+}
