@@ -14,6 +14,12 @@ namespace STICCI
         /// </summary>
         private static readonly AbstractSubstitutionSubCost5_3_Minus3 substitution = new AbstractSubstitutionSubCost5_3_Minus3();
         private static readonly AffineGap5_1 gap = new AffineGap5_1();
+        /// <summary>
+        /// Substitution costs of Latin-1 character pairs, filled as they are first asked for
+        /// (NaN: not yet), since getCost itself is slow and a search asks for the same pairs
+        /// millions of times.
+        /// </summary>
+        private static readonly float[,] substitutionCosts = NewSubstitutionCosts();
 
         private volatile int numTotalCases;
         private volatile int numTotalProcessing;
@@ -185,9 +191,10 @@ namespace STICCI
                 if (!visited[i])
                 {
                     List<int> group = new List<int> { i };
+                    List<int> fields = GetFieldsOrder(listDataSearch[i].Count, listOrderSearch, onlyListed);
                     for (int j = i + 1; j < listDataSearch.Count && !stopped; j++)
                     {
-                        if (!visited[j] && AreSimilar(listDataSearch[i], listDataSearch[j], listOrderSearch, onlyListed, minSimilarity, maxLenght, numCharactersBeginning))
+                        if (!visited[j] && AreSimilar(listDataSearch[i], listDataSearch[j], fields, minSimilarity, maxLenght, numCharactersBeginning))
                             group.Add(j);
                     }
                     if (group.Count > 1)
@@ -294,19 +301,26 @@ namespace STICCI
         }
 
         /// <summary>
-        /// Every field non-empty in both entries must pass the thresholds, the fields of
-        /// listOrderSearch first, then (unless onlyListed) the others in their order. At least one
-        /// field must be compared.
+        /// The fields of listOrderSearch first, then (unless onlyListed) the others in their order.
         /// </summary>
-        private static bool AreSimilar(FieldSearch a, FieldSearch b, List<int> listOrderSearch, bool onlyListed, float minSimilarity, float maxLenght, int numCharactersBeginning)
+        private static List<int> GetFieldsOrder(int numFields, List<int> listOrderSearch, bool onlyListed)
         {
             List<int> fields = new List<int>(listOrderSearch);
             if (!onlyListed)
             {
-                for (int f = 0; f < a.Count; f++)
+                for (int f = 0; f < numFields; f++)
                     if (!fields.Contains(f))
                         fields.Add(f);
             }
+            return fields;
+        }
+
+        /// <summary>
+        /// Every field non-empty in both entries must pass the thresholds, in the order given; the
+        /// first that fails ends the comparison. At least one field must be compared.
+        /// </summary>
+        private static bool AreSimilar(FieldSearch a, FieldSearch b, List<int> fields, float minSimilarity, float maxLenght, int numCharactersBeginning)
+        {
             bool compared = false;
             foreach (int f in fields)
             {
@@ -336,6 +350,24 @@ namespace STICCI
             return score >= minSimilarity ? score : -1;
         }
 
+        private static float[,] NewSubstitutionCosts()
+        {
+            float[,] costs = new float[256, 256];
+            for (int i = 0; i < 256; i++)
+                for (int j = 0; j < 256; j++)
+                    costs[i, j] = float.NaN;
+            return costs;
+        }
+
+        private static float GetSubstitutionCost(char c1, char c2)
+        {
+            if (c1 > 255 || c2 > 255)
+                return substitution.getCost(c1.ToString(), 0, c2.ToString(), 0);
+            if (float.IsNaN(substitutionCosts[c1, c2]))
+                substitutionCosts[c1, c2] = substitution.getCost(c1.ToString(), 0, c2.ToString(), 0);
+            return substitutionCosts[c1, c2];
+        }
+
         /// <summary>
         /// Smith-Waterman-Gotoh local alignment score as a percentage of the best score possible
         /// for the shorter string. Gaps cost AffineGap5_1's opening and then its extension per
@@ -361,7 +393,7 @@ namespace STICCI
                 {
                     gapInB = Math.Max(current[j - 1] - gapOpen, gapInB - gapExtend);
                     gapInA[j] = Math.Max(previous[j] - gapOpen, gapInA[j] - gapExtend);
-                    float score = Math.Max(0, previous[j - 1] + substitution.getCost(a, i - 1, b, j - 1));
+                    float score = Math.Max(0, previous[j - 1] + GetSubstitutionCost(a[i - 1], b[j - 1]));
                     current[j] = Math.Max(score, Math.Max(gapInB, gapInA[j]));
                     best = Math.Max(best, current[j]);
                 }
