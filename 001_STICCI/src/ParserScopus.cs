@@ -1160,14 +1160,14 @@ namespace STICCI
                     // author_keywords
                     if (element.AuthorKeywords != null)
                     {
-                        foreach (string s in element.AuthorKeywords) Write(AddQuotes(s));
+                        Write(AddQuotes(string.Join("; ", element.AuthorKeywords)));
                     }
 
                     Write(",");
                     // index_keywords = "",
                     if (element.IndexKeywords != null)
                     {
-                        foreach (string s in element.IndexKeywords) Write(AddQuotes(s));
+                        Write(AddQuotes(string.Join("; ", element.IndexKeywords)));
                     }
                     Write(",");
                     // molecular_sequence_numbers = "",
@@ -1195,8 +1195,7 @@ namespace STICCI
                     if (element.reprintAddress != null)
                     {
                         Write("\""+element.reprintAddress);
-                        // The email is appended directly after the address, with no separator.
-                        if (element.EmailAddress != null) Write("email: " + element.EmailAddress);
+                        if (element.EmailAddress != null) Write("; email: " + element.EmailAddress);
                         Write("\"");
                     }
                     Write(",");

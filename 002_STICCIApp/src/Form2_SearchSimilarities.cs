@@ -1091,7 +1091,7 @@ namespace STICCIApp
 
             FieldSearchSortedList externalToponymical = null;
             // Same path caching as journals: a loaded list is reused until the path text changes.
-            if (tb_PathToponyms.Text != stringDefaultToponyms && tb_PathToponyms.Text != "")
+            if (tb_PathToponyms.Enabled && tb_PathToponyms.Text != stringDefaultToponyms && tb_PathToponyms.Text != "")
             {
                 if (lastToponymsFileLoaded != tb_PathToponyms.Text)
                 {

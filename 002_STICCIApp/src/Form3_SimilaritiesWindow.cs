@@ -253,8 +253,8 @@ namespace STICCIApp {
         }
 
         /// <summary>
-        /// For each group, the row index selected in each radio column is written into
-        /// dataItemsOut, in radio-column order. An unselected column gets -1. The list is cleared
+        /// For each group, the item row that holds the value selected in each radio column is
+        /// written into dataItemsOut, in radio-column order. An unselected column gets -1. The list is cleared
         /// first, so the result replaces earlier picks.
         /// </summary>
         private void but_Apply_Click(object sender, EventArgs e) {
@@ -275,7 +275,7 @@ namespace STICCIApp {
                         // Only the first "Selected" row per column counts.
                         for(selectedRow = 0; selectedRow < listDataGrids[i].Value.Rows.Count; selectedRow++)
                             if((string)listDataGrids[i].Value.Rows[selectedRow].Cells[j].Value == "Selected") {
-                                dataSimilarCollection.listDataSimilarItems[i].dataItemsOut.Add(selectedRow);
+                                dataSimilarCollection.listDataSimilarItems[i].dataItemsOut.Add((int)listDataGrids[i].Value.Rows[selectedRow].Cells[j + 1].Tag);
                                 break;
                             }
                         if(selectedRow == listDataGrids[i].Value.Rows.Count)
@@ -647,6 +647,8 @@ namespace STICCIApp {
 
                             // Fill texts of words and percentages
                             if(dataGrid.Rows[firstRowEmpty].Cells[currentColNumber].Value == null) {
+                                // The item row that brings the value is kept for Apply.
+                                dataGrid.Rows[firstRowEmpty].Cells[currentColNumber].Tag = dataSimilar.listDataItemsIn.IndexOf(row);
                                 dataGrid.Rows[firstRowEmpty].Cells[currentColNumber++].Value = field;
                                 if(dataSimilarCollection.fieldsColumns[i].totalVisible) {
                                     if(row[i].itemFromlist)

@@ -67,6 +67,14 @@ namespace STICCI.Tests
             Assert.Equal(lines.Length - 1, Array.FindLastIndex(lines, l => l.EndsWith(",Scopus")));
             Assert.StartsWith("\"Rodriguez A., Smith J.\",\"Similarity of author names in citation indexes\",2010,\"Journal of Informetrics\",4,1,", lines[1]);
             Assert.StartsWith("\"Garcia B.\",\"Toponyms in affiliations\",2012,\"Scientometrics\",90,2,", lines[firstEnd + 1]);
+
+            // Each keyword list is one field, as is the correspondence address with its e-mail.
+            using (var reader = new Microsoft.VisualBasic.FileIO.TextFieldParser(written) { Delimiters = new[] { "," }, HasFieldsEnclosedInQuotes = true })
+            {
+                reader.ReadFields();
+                string[] fields = reader.ReadFields();
+                Assert.Equal("name disambiguation; citation analysis|authors; indexes|Univ Granada, Granada, Spain; email: ana@ugr.es", fields[15] + "|" + fields[16] + "|" + fields[23]);
+            }
         }
 
         [Fact]

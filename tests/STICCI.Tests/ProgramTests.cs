@@ -54,6 +54,14 @@ namespace STICCI.Tests
             timer.Stop();
         }
 
+        /// <summary>
+        /// Clicks a grid cell as the user does, so that a radio is checked or unchecked.
+        /// </summary>
+        private static void ClickCell(CustomDataGridView grid, int column, int row)
+        {
+            typeof(CustomDataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
         private static Form2_SearchSimilarities Step2(DataCollection data)
         {
             return new Form2_SearchSimilarities(data, "STICCI.eu", new STICCIClass(), new Form(), new HelpProvider());
@@ -112,6 +120,32 @@ namespace STICCI.Tests
             Assert.Equal("Citation indexes", data.Elements[0].References[1].Title);
         }
 
+        /// <summary>
+        /// A field's values are compacted into the first free grid rows, so a picked value's grid
+        /// row need not be the row of the citation that brought it.
+        /// </summary>
+        [Fact]
+        public void CitationsSearchGivesTheValuesPickedInEachField()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_citations.txt"));
+
+            ClickAndAnswer<Form3_SimilaritiesWindow>(Step2(data), "but_ResultsCitations_Click", form3 =>
+            {
+                var grids = (List<KeyValuePair<CustomButton, CustomDataGridView>>)Field(form3, "listDataGrids");
+                if (grids == null)
+                    return false;
+                CustomDataGridView grid = grids.Single().Value;
+                foreach (DataGridViewRow row in grid.Rows)
+                    foreach (DataGridViewCell cell in row.Cells)
+                        if ((string)cell.Value == "Waltman L." || (string)cell.Value == "J INFORMETR.")
+                            ClickCell(grid, cell.ColumnIndex - 1, row.Index);
+                ((Button)Field(form3, "but_ApplyNow")).PerformClick();
+                return true;
+            });
+
+            Assert.All(data.Elements.SelectMany(e => e.References), r => Assert.Equal("Waltman L.|J INFORMETR.", r.Author + "|" + r.Journal));
+        }
+
         [Fact]
         public void JournalsSearchTakesTheAbbreviationFromTheExternalList()
         {
@@ -138,6 +172,20 @@ namespace STICCI.Tests
             Assert.Equal(new[] { "Cambridge=1", "Granada=2" }, Values(data, "Most citing cities"));
         }
 
+        [Fact]
+        public void ToponymsSearchRunsWithoutADisabledList()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            Form2_SearchSimilarities form2 = Step2(data);
+            Call(form2, "cb_EnableTopo_Click");
+            ((TextBox)Field(form2, "tb_PathToponyms")).Text = FormatTests.Sample("no_such_list.txt");
+            ((NumericUpDown)Field(form2, "nud_similarity_Toponyms")).Value = 80;
+
+            Search(form2, "but_ResultsToponyms_Click");
+
+            Assert.Equal(new[] { "Cambridge=1", "Granada=2" }, Values(data, "Most citing cities"));
+        }
+
         /// <summary>
         /// Merges values in the statistics window as the user does: check their rows, Merge, pick
         /// the value to keep in the merge dialog and Replace.
@@ -161,7 +209,7 @@ namespace STICCI.Tests
             {
                 CustomDataGridView choices = (CustomDataGridView)Field(merge, "dgv_Stats");
                 int row = Enumerable.Range(0, choices.Rows.Count).First(i => (string)choices.Rows[i].Cells[1].Value == kept);
-                typeof(CustomDataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(choices, new object[] { new DataGridViewCellEventArgs(0, row) });
+                ClickCell(choices, 0, row);
                 ((Button)Field(merge, "but_Replace")).PerformClick();
                 return true;
             });
