@@ -254,8 +254,8 @@ namespace STICCIApp {
 
         /// <summary>
         /// For each group, the item row that holds the value selected in each radio column is
-        /// written into dataItemsOut, in radio-column order. An unselected column gets -1. The list is cleared
-        /// first, so the result replaces earlier picks.
+        /// written into dataItemsOut, in radio-column order. An unselected column gets -1. The list
+        /// is cleared first, so the result replaces earlier picks.
         /// </summary>
         private void but_Apply_Click(object sender, EventArgs e) {
             if(listDataGrids.Count > 0) {
