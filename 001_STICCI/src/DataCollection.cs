@@ -483,13 +483,13 @@ namespace STICCI
     {
         public int CompareTo(FieldSearchSortedList other)
         {
-            // A null other, or a list of different length, always returns -1 without looking at
-            // the contents. Lists of equal length are then ordered by their first differing
+            // A null other returns -1, and a shorter list comes first without looking at the
+            // contents. Lists of equal length are then ordered by their first differing
             // FieldSearch.
             if (other == null)
                 return -1;
             if (!(Count == other.Count))
-                return -1;
+                return Count.CompareTo(other.Count);
             for (int i = 0; i < Count; i++)
             {
                 int result = this[i].CompareTo(other[i]);

@@ -134,7 +134,7 @@ namespace STICCI {
                 string cand = addressWithoutCountryCorrectUS.Substring(commaIndex + 1).Trim();
 
                 // Let's remove "University of ...": 
-                string[] toRemove = new string[] { @"[U|u]niversi\S+\s*[of |de |du ]*", @"[A-Za-z|-]*[0-9|-]+[A-Za-z|-]* ", @" [A-Za-z|-]*[0-9|-]+[A-Za-z|-]*" };
+                string[] toRemove = new string[] { @"[U|u]niversi\S+\s*[of |de |du ]*", @"[A-Za-z|-]*[0-9][0-9|-]*[A-Za-z|-]* ", @" [A-Za-z|-]*[0-9][0-9|-]*[A-Za-z|-]*" };
                 foreach (string s in toRemove) {
                     Match m = Regex.Match(cand, s);
                     // Replace removes every occurrence; the loop repeats until no match is left.

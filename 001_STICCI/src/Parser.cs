@@ -173,7 +173,7 @@ namespace STICCI
             string transformed = LatinToAscii(inputString);
             List<int> positions = new List<int>();
 
-            for (int i = 0; i < inputString.Length; i++)
+            for (int i = 0; i < Math.Min(inputString.Length, transformed.Length); i++)
             {
                 if (inputString[i] != transformed[i])
                     positions.Add(i);

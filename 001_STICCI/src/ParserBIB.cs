@@ -58,9 +58,8 @@ namespace STICCI
                 Regex isDate = new Regex(@"(?<ExportDate>Export Date: )(?<value>.*)", RegexOptions.IgnoreCase);
                 if (isDate.Match(LastLineRead).Success)
                 {
-                    // The date is parsed with the current culture, so a date text the culture
-                    // cannot read throws and ends the parse.
-                    dataCollection.exportDate = DateTime.Parse(isDate.Match(LastLineRead).Result("${value}"));
+                    // The date is read in the English culture it is written in.
+                    dataCollection.exportDate = DateTime.Parse(isDate.Match(LastLineRead).Result("${value}"), new CultureInfo("en-us"));
                     ReadNextLineNotEmpty();
                 }
                 // Each pass consumes one entry. The loop stops when the line left after the
@@ -173,7 +172,7 @@ namespace STICCI
                                             restString = restString.Remove(isDate.Match(restString).Index, isDate.Match(restString).Length);
                                             element.originalPublicationType = new DocumentTypeBIB(DocumentTypeClass.DocTypeEnum.ArticleInPress);
                                         }
-                                        restString = restString.Trim();
+                                        restString = restString.Trim().TrimStart(';').Trim();
                                         // Conference details are read only when what is left
                                         // starts with "conference". The first part becomes the
                                         // title, and later parts are matched by their "date:" or
@@ -299,6 +298,10 @@ namespace STICCI
                 // Rethrowing with "throw e" resets the stack trace to this method.
                 throw e;
             }
+            finally
+            {
+                CloseReadFile();
+            }
             return dataCollection;
         }
         private void WriteField(string key, string data)
@@ -345,7 +348,7 @@ namespace STICCI
                     {
                         if (element.ListAuthors != null && element.ListAuthors.Count > 0)
                             Write(element.ListAuthors[0].FamilyName);
-                        else WriteLine("author");
+                        else Write("author");
                         Write(element.YearPublished.ToString() + element.BeginningPage.ToString() + ",\n");
                     }
                     if (element.ListAuthors != null && element.ListAuthors.Count > 0)
@@ -447,7 +450,7 @@ namespace STICCI
                             references = references.Trim();
                             // Trims the separator left by the last part written. The ". , " case
                             // comes from the pages suffix when nothing follows it.
-                            if (references.EndsWith(". , ")) references = references.Substring(0, references.Length - 4).Trim();
+                            if (references.EndsWith(". ,")) references = references.Substring(0, references.Length - 3).Trim();
                             else if (references[references.Length - 1] == ',') references = references.Substring(0, references.Length - 1).Trim();
                             references += "; ";
                         }
@@ -459,7 +462,7 @@ namespace STICCI
                     if (element.EmailAddress!=null)
                         corresAddress += "; email: " + element.EmailAddress;
                     WriteField("correspondence_address1", corresAddress);
-                    WriteField("editor", element.ListEditors,"\n");
+                    WriteField("editor", element.ListEditors,";");
                     WriteField("publisher", element.Publisher);
                     WriteField("sponsors", element.ConferenceSponsors);
                     WriteField("address", element.ConferenceLocation);

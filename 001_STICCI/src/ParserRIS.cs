@@ -371,7 +371,7 @@ namespace STICCI
                                     {
                                         // The export date belongs to the whole collection, so the
                                         // last record that has one sets it.
-                                        dataCol.exportDate = DateTime.Parse(regexp.Match(stringVal).Result("${value}"));
+                                        dataCol.exportDate = DateTime.Parse(regexp.Match(stringVal).Result("${value}"), new System.Globalization.CultureInfo("en-us"));
                                         break;
                                     }
                                     regexp = new Regex(@"(?<conferenceCode>Conference code: )(?<value>.*)", RegexOptions.IgnoreCase);
@@ -408,6 +408,10 @@ namespace STICCI
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                CloseReadFile();
             }
 
             return dataCol;
@@ -590,11 +594,11 @@ namespace STICCI
 
                         if (stiEl.timesCited > 0)
                         {
-                            // Writes "Cited By  (since N):C". The ParseFile pattern allows this
-                            // spacing, and the match ignores case.
+                            // Writes "Cited By (since N):C", the spacing the ParseFile pattern
+                            // expects; the match ignores case.
                             Write("N1  - Cited By ");
                             if (stiEl.citedSinceYear > 0)
-                                Write(" (since " + stiEl.citedSinceYear.ToString() + ")");
+                                Write("(since " + stiEl.citedSinceYear.ToString() + ")");
                             
                             WriteLine(":" + stiEl.timesCited.ToString());
                         }
@@ -819,10 +823,9 @@ namespace STICCI
             }
             temp = temp.Trim();
 
-            // temp is never empty here, because the final ", " separator is always added, and only
-            // a trailing run of commas and periods is stripped. If the stripping loop above is
-            // changed so that it can remove everything, indexing the last character will throw.
-            if (temp[temp.Length - 1] != ';')
+            // A reference with nothing to write is left empty by the stripping above and still
+            // gets its separator.
+            if (!temp.EndsWith(";"))
                 temp += "; ";
             
             return temp;

@@ -77,14 +77,13 @@ namespace STICCI
         }
 
         /// <summary>
-        /// Only checks that the first line starts with "Scopus". An empty file makes ReadLine
-        /// return null, which throws here.
+        /// Only checks that the first line starts with "Scopus". An empty file is not Scopus.
         /// </summary>
         internal static bool IsScopusFile(string path)
         {
             using (StreamReader sr = new StreamReader(path))
             {
-                if (sr.ReadLine().StartsWith("Scopus"))
+                if ((sr.ReadLine() ?? "").StartsWith("Scopus"))
                 {
                     return true;
                 }
@@ -102,15 +101,21 @@ namespace STICCI
             // Read two lines 
             lastLineReadFixed = LastLineRead; // first line
             if (!lastLineReadFixed.StartsWith("Scopus")) // Expecting: "Scopus"
+            {
+                CloseReadFile();
                 throw new Exception("Error parsing file " + filee + ". Expected first line as: \"Scopus\". Line was read as: " + lastLineReadFixed);
+            }
             ReadNextLineNotEmpty();
             lastLineReadFixed = LastLineRead; // second line
             keyValue = GetNextKeyValue();
             if (keyValue.key != "EXPORT DATE") // Expecting export date
+            {
+                CloseReadFile();
                 throw new Exception("Error parsing file " + filee + ". Expected second line as: \"EXPORT DATE:\". Líne was read as: " + lastLineReadFixed);
-            // DateTime.Parse uses the current culture, so export dates written in a different
-            // culture may fail or be misread.
-            dataCollection.exportDate = DateTime.Parse(keyValue.values[0]);
+            }
+            // The date is read in the English culture it is written in.
+            try { dataCollection.exportDate = DateTime.Parse(keyValue.values[0], new CultureInfo("en-us")); }
+            catch (Exception) { CloseReadFile(); throw; }
 
             // Forced on after the date comparison, so every file is parsed with the older
             // comma-separated author layout and the export date does not choose the format.
@@ -316,11 +321,10 @@ namespace STICCI
             {
                 AuthorInfo authorInfo = new AuthorInfo();
                 int pos = remainingLine.IndexOf(',');
-                // With no comma, the last character is dropped from the family name and becomes
-                // the remaining text.
-                if (pos == -1) pos = remainingLine.Length - 1;
+                // With no comma, the whole remaining text is the family name.
+                if (pos == -1) pos = remainingLine.Length;
                 authorInfo.familyName = remainingLine.Substring(0, pos).Trim();
-                remainingLine = remainingLine.Substring(pos + 1);
+                remainingLine = remainingLine.Substring(Math.Min(pos + 1, remainingLine.Length));
 
                 pos = remainingLine.IndexOf(',');
                 if (pos != -1)
@@ -526,8 +530,8 @@ namespace STICCI
                     regInitialsExp = new Regex("(" + regInitialsFinal2 + "|" + regInitialsFinal3 + ")");
                     // When the first author block does not start at index 0, the text before it is
                     // checked against a single-name pattern. If that text is exactly one name, the
-                    // entry starts at 0. Otherwise only the matched block is kept, and the leading
-                    // text becomes its own block in ParseLineReference.
+                    // entry starts at 0. Otherwise the matched block is kept, and the leading text
+                    // becomes its own block in ParseLineReference. Later blocks follow either way.
                     if (matches[0].Index > 0)
                     {
                         Match matchLastEntry = regInitialsExp.Match(strInput.Substring(0, matches[0].Index));
@@ -552,28 +556,29 @@ namespace STICCI
                         author.pos = matches[0].Index;
                         author.strAuthor = strInput.Substring(matches[0].Index, matches[0].Value.Length);
                         authorsList.Add(author);
+                    }
 
-                        for (int j = 1; j < matches.Count; j++)
+                    for (int j = 1; j < matches.Count; j++)
+                    {
+                        Match match = matches[j - 1];
+                        int posEnd = match.Index + match.Value.Length;
+                        Match matchLastEntry = regInitialsExp.Match(strInput.Substring(posEnd, matches[j].Index - posEnd));
+                        // If the gap between two author blocks is exactly one name, the gap
+                        // and the next block are appended to the previous entry, so one
+                        // reference's author list is not split into two references.
+                        if (matchLastEntry.Success && matchLastEntry.Length == matches[j].Index - posEnd)
                         {
-                            Match match = matches[j - 1];
-                            int posEnd = match.Index + match.Value.Length;
-                            Match matchLastEntry = regInitialsExp.Match(strInput.Substring(posEnd, matches[j].Index - posEnd));
-                            // If the gap between two author blocks is exactly one name, the gap
-                            // and the next block are appended to the previous entry, so one
-                            // reference's author list is not split into two references.
-                            if (matchLastEntry.Success && matchLastEntry.Length == matches[j].Index - posEnd)
-                            {
-                                // Is meant to append the last entry the newly found author.
-                                AuthorsInReference authorLast = authorsList[authorsList.Count - 1];
-                                authorLast.strAuthor += strInput.Substring(matchLastEntry.Index, matchLastEntry.Value.Length) + strInput.Substring(matches[j].Index, matches[j].Value.Length);
-                                authorsList[authorsList.Count - 1] = authorLast;
-                            }
-                            else
-                            {
-                                author.pos = matches[j].Index;
-                                author.strAuthor = strInput.Substring(matches[j].Index, matches[j].Value.Length);
-                                authorsList.Add(author);
-                            }
+                            // Is meant to append the last entry the newly found author.
+                            AuthorsInReference authorLast = authorsList[authorsList.Count - 1];
+                            authorLast.strAuthor += strInput.Substring(posEnd + matchLastEntry.Index, matchLastEntry.Value.Length) + strInput.Substring(matches[j].Index, matches[j].Value.Length);
+                            authorsList[authorsList.Count - 1] = authorLast;
+                        }
+                        else
+                        {
+                            AuthorsInReference author;
+                            author.pos = matches[j].Index;
+                            author.strAuthor = strInput.Substring(matches[j].Index, matches[j].Value.Length);
+                            authorsList.Add(author);
                         }
                     }
 
@@ -1033,7 +1038,7 @@ namespace STICCI
                     // left in lastLineReadFixed, so the caller's loop reads it as the next key.
                     if (lastLineReadFixed.StartsWith("coden ", StringComparison.CurrentCultureIgnoreCase))
                     {
-                        lastLineReadFixed = lastLineReadFixed.Replace("coden ", "CODEN: ");
+                        lastLineReadFixed = "CODEN: " + lastLineReadFixed.Substring(6);
                         break;
                     }
                     keyValue.values.Add(lastLineReadFixed);
@@ -1153,7 +1158,7 @@ namespace STICCI
                     if (element.AbstractInfo != null)
                     {
                         Write("\"");
-                        foreach (string s in element.AbstractInfo) WriteLine(s);
+                        foreach (string s in element.AbstractInfo) WriteLine(s.Replace("\"", "\"\""));
                         Write("\"");
                     }
                     Write(",");
@@ -1260,7 +1265,7 @@ namespace STICCI
         }
         private string AddQuotes(string text)
         {
-            return "\"" + text + "\"";
+            return "\"" + text?.Replace("\"", "\"\"") + "\"";
         }
         private string AddQuotesAndComma(string text)
         {
@@ -1435,7 +1440,7 @@ namespace STICCI
             foreach (string author in authors)
             {
                 if(author.EndsWith(",")) resultStr = resultStr + author + " ";
-                if (author.EndsWith("."))
+                else if (author.EndsWith("."))
                 {
                     bool allCaps = true;
                     for (int i = 0; i < author.Length - 1; i++)

@@ -20,7 +20,7 @@ namespace STICCI
 		{
 			using (StreamReader sr = new StreamReader(path))
 			{
-				if (sr.ReadLine().StartsWith("FN "))
+				if ((sr.ReadLine() ?? "").StartsWith("FN "))
 				{
 					return true;
 				}
@@ -54,10 +54,10 @@ namespace STICCI
 			keyValuesRead dataLine = GetNextKeyValue();
 			// These header checks are outside the try below, so their messages do not carry the
 			// file name.
-			if (dataLine.key != "FN") throw new Exception("Error reading line " + numLine + ": Expected: \"FN\". Line contains: \"" + LastLineRead +  "\"");
+			if (dataLine.key != "FN") { CloseReadFile(); throw new Exception("Error reading line " + numLine + ": Expected: \"FN\". Line contains: \"" + LastLineRead +  "\""); }
 			infoFiles.fileInternalName = dataLine.values[0];
 			dataLine = GetNextKeyValue();
-			if (dataLine.key != "VR") throw new Exception("Error reading line " + numLine + ": Expected: \"VR\". Line contains: \"" + LastLineRead +  "\"");
+			if (dataLine.key != "VR") { CloseReadFile(); throw new Exception("Error reading line " + numLine + ": Expected: \"VR\". Line contains: \"" + LastLineRead +  "\""); }
 			infoFiles.version = dataLine.values[0];
 			dataCollection.fileNameList.Add(infoFiles);
 
@@ -367,7 +367,7 @@ namespace STICCI
 									if (pos != -1)
 									{
 										int beginDoiValue2 = beginDoi + ref_.Substring(beginDoi, pos).IndexOf('[', 5);
-										if (beginDoiValue2 != -1)
+										if (beginDoiValue2 != beginDoi - 1)
 										{
 											int pos2 = ref_.Substring(beginDoiValue2).IndexOf(']');
 											if (pos2 != -1)
@@ -443,8 +443,7 @@ namespace STICCI
 							ReadNextLineNotEmpty();
 							newElement = new STICCIElement();
 						}
-						// A null key ends the inner loop, either at the end of input or on a line
-						// whose third character is not a space.
+						// A null key ends the inner loop at the end of input.
 						dataLine = GetNextKeyValue();
 					}
 					while (dataLine.key != null);
@@ -462,6 +461,10 @@ namespace STICCI
 				// is one back.
 				if (dataLine.key != null && dataLine.key != "") throw new Exception("Error parsing file " + file + " in line " + (numLine - 1) + ". Error: " + e.Message);
 				else throw new Exception("Error parsing file " + file + " in line " + numLine + ". Error: " + e.Message);
+			}
+			finally
+			{
+				CloseReadFile();
 			}
 			return dataCollection;
 		}
@@ -502,11 +505,11 @@ namespace STICCI
 				int lastSpace = limValue.LastIndexOfAny(new Char[] { separator, '\n' });
 				if (lastSpace == -1) lastSpace = maxLength;
 				else lastSpace = lastSpace + 1;
-				Write(value.Substring(0, lastSpace).Trim() + "\n");
+				Write(value.Substring(0, lastSpace).Trim().Replace("\n", "\n   ") + "\n");
 				value = value.Substring(lastSpace).Trim();
 				if (value.Trim() != "") Write("   ");
 			}
-			if (value.Trim() != "") WriteLine(value);
+			if (value.Trim() != "") WriteLine(value.Replace("\n", "\n   "));
 		}
 
 		/// <summary>
@@ -577,6 +580,7 @@ namespace STICCI
 				WriteLine("FN " + intFileName);
 				WriteLine("VR " + version);
 
+				Exception recordError = null;
 				foreach (STICCIElement item in dataCollection.elements)
 				{
 					try
@@ -675,9 +679,8 @@ namespace STICCI
 
 						if (item.FundingText != null) WriteStringMaxLength("FX ", item.FundingText, 72);
 
-						// Mirrors the CR parsing order so the output can be read back. NR, TC and
-						// Z9 are written only inside this block, so they are missing for records
-						// without references.
+						// Mirrors the CR parsing order so the output can be read back. NR is written
+						// only inside this block; TC and Z9 follow it for every record.
 						if (item.References != null)
 						{
 							Write("CR ");
@@ -702,7 +705,7 @@ namespace STICCI
 								{
 									Write(reference.journal);
 								}
-								else Write(", EMPTY");
+								else Write("EMPTY");
 								if (reference.vol != "") Write(", V" + reference.vol);
 								if (reference.pages != "") Write(", P" + reference.pages);
 								if (reference.doi != "")
@@ -713,9 +716,9 @@ namespace STICCI
 								if (i < item.References.Count - 1) Write("   ");
 							}
 							Write("NR " + item.References.Count + "\n");
-							Write("TC " + item.TC + "\n");
-							Write("Z9 " + item.Z9 + "\n");
 						}
+						Write("TC " + item.TC + "\n");
+						Write("Z9 " + item.Z9 + "\n");
 
 						if (item.Publisher != null) WriteStringMaxLength("PU ", item.Publisher, 72);
 
@@ -766,14 +769,17 @@ namespace STICCI
 
 						if (item.UniqueArticleIdentifier != null) WriteStringMaxLength("UT ", item.UniqueArticleIdentifier, 72);
 					}
-					catch (Exception)
+					catch (Exception e)
 					{
+						if (recordError == null) recordError = e;
 					}
 					// Any exception inside a record is caught above, so a partly written record is
-					// still closed with ER and later records are not affected.
+					// still closed with ER and later records are not affected. The first such error
+					// is reported once the file is complete.
 					WriteLine("ER\n");
 				}
 				WriteLine("EF");
+				if (recordError != null) throw new Exception("A record could not be written completely. Error: " + recordError.Message);
 			}
 			catch (Exception e)
 			{
@@ -827,8 +833,8 @@ namespace STICCI
 
 		/// <summary>
 		/// Reads one field, including its continuation lines, and leaves LastLineRead on the next
-		/// field. The key stays unset at the end of input or when the third character is not a
-		/// space.
+		/// field. The key stays unset at the end of input; a line whose third character is not a
+		/// space throws.
 		/// </summary>
 		private keyValuesRead GetNextKeyValue()
 		{
@@ -858,6 +864,7 @@ namespace STICCI
 				}
 
 			}
+			else throw new Exception("Expected a two-letter key and a space. Line contains: \"" + LastLineRead + "\"");
 			return result;
 		}
 	}

@@ -242,10 +242,9 @@ namespace STICCI {
         /// </summary>
         /// <param name="obj">The object to evaluate.</param>
         public override bool Equals(object obj) {
-            // Throws InvalidCastException for a non-Reference and NullReferenceException for null
-            // instead of returning false. Issue and other are ignored.
-            Reference arg = (Reference)obj;
-            return (this.author == arg.author && this.year == arg.year && this.title == arg.title &&
+            // Null or a non-Reference is not equal. Issue and other are ignored.
+            Reference arg = obj as Reference;
+            return (arg != null && this.author == arg.author && this.year == arg.year && this.title == arg.title &&
                    this.journal == arg.journal && this.vol == arg.vol && this.pages == arg.pages &&
                    this.doi == arg.doi && this.pii == arg.pii) ;
         }
@@ -254,9 +253,8 @@ namespace STICCI {
         /// Returns the hash code for this instance.
         /// </summary>
         public override int GetHashCode() {
-            // Object hash, so equal references usually hash differently and hashed collections
-            // will not find them as equal.
-            return base.GetHashCode();
+            // Built from the fields Equals compares, so equal references hash alike.
+            return (this.author + ";" + this.year + ";" + this.title + ";" + this.journal + ";" + this.vol + ";" + this.pages + ";" + this.doi + ";" + this.pii).GetHashCode();
         }
     }
 }

@@ -90,16 +90,12 @@ namespace STICCI
 				if (listAuthors == null)
 					return null;
 				// An empty or missing cached string is rebuilt from the author display names,
-				// joined by ", ", and the trailing separator is cut off. Once built it is cached,
-				// so later changes to listAuthors are not reflected unless unionAuthors is
-				// cleared.
-				if (unionAuthors == null || unionAuthors == "")
+				// joined by ", ", and the trailing separator is cut off. Once built it is cached
+				// until ReplaceAuthor or ReplaceListAuthors clears it.
+				if ((unionAuthors == null || unionAuthors == "") && listAuthors.Count > 0)
 				{
 					foreach (AuthorInfo author in listAuthors)
 						unionAuthors += author.NameToShow + ", ";
-					// With no authors the loop adds nothing, and Substring(0, -2) on a null or
-					// empty string throws. The list must therefore hold at least one author when
-					// this runs.
 					unionAuthors = unionAuthors.Substring(0, unionAuthors.Length - 2).Trim();
 				}
 				return unionAuthors; //let the possibility to change it manually
@@ -363,6 +359,7 @@ namespace STICCI
 			}
 			if(i<listAuthors.Count)
 				listAuthors[i] = newAuthor;
+			unionAuthors = null;
 		}
 
 		/// <summary>
@@ -408,6 +405,7 @@ namespace STICCI
 				} while (newAuthors != "");				
 			}
 			listAuthors = newListAuthors;
+			unionAuthors = null;
 		}
 
 		/// <summary>
@@ -417,28 +415,27 @@ namespace STICCI
 		/// <returns>true if both elements are considered the same or false if they are not</returns>
 		public override bool Equals(object obj)
 		{
-			// A direct cast is used, so a non-STICCIElement argument throws InvalidCastException,
-			// and a null argument throws when its fields are read.
-			STICCIElement elem = (STICCIElement)obj;
+			// Null or a non-STICCIElement is not equal.
+			STICCIElement elem = obj as STICCIElement;
+			if (elem == null) return false;
 			// Matching unique identifiers, compared case-insensitively, decide equality on their
 			// own, and no other field is checked.
 			if (uniqueArticleIdentifier != null && elem.uniqueArticleIdentifier != null && uniqueArticleIdentifier.Equals(elem.uniqueArticleIdentifier, StringComparison.CurrentCultureIgnoreCase))
 				return true;
 
 			// Without an identifier match, records are the same only when authors, title, pages,
-			// journal, volume, year and references all agree. Title, publicationName, volume and
-			// references are dereferenced directly, so they must not be null on this instance.
+			// journal, volume, year and references all agree. A field missing on both sides agrees.
 			if (Utils.EqualLists(listAuthors, elem.listAuthors) &&
-				documentTitle.Equals(elem.documentTitle, StringComparison.CurrentCultureIgnoreCase) &&
+				string.Equals(documentTitle, elem.documentTitle, StringComparison.CurrentCultureIgnoreCase) &&
 				beginningPage == elem.beginningPage && beginningPageExtraBefore == elem.beginningPageExtraBefore && beginningPageExtraAfter == elem.beginningPageExtraAfter &&
-				publicationName.Equals(elem.publicationName, StringComparison.CurrentCultureIgnoreCase) &&
+				string.Equals(publicationName, elem.publicationName, StringComparison.CurrentCultureIgnoreCase) &&
 				endingPage == elem.endingPage && endingPageExtraBefore == elem.endingPageExtraBefore && endingPageExtraAfter == elem.endingPageExtraAfter &&
-				volume.Equals(elem.volume, StringComparison.CurrentCultureIgnoreCase) &&
+				string.Equals(volume, elem.volume, StringComparison.CurrentCultureIgnoreCase) &&
 				yearPublished == elem.yearPublished &&
-				references.Count == elem.references.Count) {
+				(references == null ? elem.references == null : elem.references != null && references.Count == elem.references.Count)) {
 				// Equal counts plus containment treat references as a set. Duplicate entries
 				// inside one list can therefore make different lists compare equal.
-				foreach (Reference reference in references)
+				foreach (Reference reference in references ?? new List<Reference>())
 					if (!elem.references.Contains(reference)) 
 						return false;
 				return true;
@@ -537,6 +534,12 @@ namespace STICCI
 			foreach (Reference reference in newElement.references)
 				MergeReference(reference);
 			groupAuthors = MergeStrings(groupAuthors, newElement.groupAuthors);
+			issue = MergeStrings(issue, newElement.issue);
+			issn = MergeStrings(issn, newElement.issn);
+			eissn = MergeStrings(eissn, newElement.eissn);
+			reprintAddress = MergeStrings(reprintAddress, newElement.reprintAddress);
+			edition = MergeInts(edition, newElement.edition);
+			chapterCount = MergeInts(chapterCount, newElement.chapterCount);
 			versionNumber = MergeStrings(versionNumber, newElement.versionNumber);
 			documentType = MergeDocumentTypes(documentType, newElement.documentType);
 			listEditors = MergeStringsLists(listEditors, newElement.listEditors);

@@ -178,7 +178,7 @@ namespace STICCIApp
             string transformed = LatinToAscii(inputString);
             List<int> positions = new List<int>();
 
-            for (var i = 0; i < inputString.Length; i++)
+            for (var i = 0; i < Math.Min(inputString.Length, transformed.Length); i++)
             {
                 if (inputString[i] != transformed[i])
                     positions.Add(i);

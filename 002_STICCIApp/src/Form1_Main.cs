@@ -141,7 +141,7 @@ namespace STICCIApp
 
         private void bgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            lab_Info.Text = "Parsing file (" + e.ProgressPercentage + "/" + totalFiles + "): '" + currentFile + "'";
+            lab_Info.Text = "Parsing file (" + e.ProgressPercentage + "/" + totalFiles + "): '" + e.UserState + "'";
             
         }
 
@@ -180,8 +180,8 @@ namespace STICCIApp
         }
 
         /// <summary>
-        /// Runs off the UI thread and writes currentFile and lastError, which the progress and
-        /// completion handlers read. The first file's collection becomes the merge target and each
+        /// Runs off the UI thread and writes currentFile and lastError, which the completion
+        /// handler reads; each progress report carries its own file name. The first file's collection becomes the merge target and each
         /// later one is merged into it, appending its first file name so FileNameList follows the
         /// order of the checked files.
         /// </summary>
@@ -200,7 +200,7 @@ namespace STICCIApp
 
                     // The progress value is the 1-based file number, not a percentage; e.g. the
                     // second of three files shows "(2/3)".
-                    b.ReportProgress(i + 1);
+                    b.ReportProgress(i + 1, currentFile);
                     DataCollection localDB = STICCI.Parse(currentFile);
                     if (i == 0)
                     {

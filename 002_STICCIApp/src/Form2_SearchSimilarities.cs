@@ -61,6 +61,7 @@ namespace STICCIApp
             // Load file with toponyms
             try
             {
+                stringDefaultToponyms = tb_PathToponyms.Text;
                 string pathToponyms = Directory.GetCurrentDirectory() + "\\Toponyms.txt";
                 if (File.Exists(pathToponyms))
                 {
@@ -132,8 +133,6 @@ namespace STICCIApp
             }
             toolTip.SetToolTip(this.lab_Files, toolTipText);
             toolTip.ShowAlways = true;
-
-            stringDefaultToponyms = tb_PathToponyms.Text;
 
             UpdateForm();
         }
@@ -312,8 +311,8 @@ namespace STICCIApp
                         FieldSearchSortedList externalSearch2 = new FieldSearchSortedList();
                         Dictionary<int, int> ext_dictOriginPos = new Dictionary<int, int>();
                         // The first entries of externalSearch2 are one representative per cluster,
-                        // in cluster order. Position i therefore equals cluster index i, and the
-                        // later test item.Key < Count relies on this.
+                        // in cluster order. Position i therefore equals cluster index i; only the
+                        // later entries have a place in ext_dictOriginPos.
                         for (int i = 0; i < options.dataSimilarColletion.listDataSimilarItems.Count; i++)
                         {
                             int[] positions = options.dataSimilarColletion.listDataSimilarItems[i].GetMostRepresentative();
@@ -348,7 +347,7 @@ namespace STICCIApp
                             // A match for a cluster representative adds the external entry as an
                             // extra row of that cluster. itemFromlist marks it as coming from the
                             // list, not from the data.
-                            if (item.Key < options.dataSimilarColletion.listDataSimilarItems.Count)
+                            if (!ext_dictOriginPos.ContainsKey(item.Key))
                             {
                                 List<DataItem> dataItemsIn = new List<DataItem>();
                                 DoubleDataItem external = new DoubleDataItem();
@@ -847,6 +846,7 @@ namespace STICCIApp
                                 if (MessageBox.Show("Wrong input line format. Expected syntax: 'Selected_denomination; Alternative_denomination_1, Alternative_denomination_2, etc' in line " + index + ": Line: '" + line + "'. ¿Ignore line?"
                                     , "Error", MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes)
                                 {
+                                    index++;
                                     continue;
                                 }
                                 sr.Close();
@@ -857,6 +857,7 @@ namespace STICCIApp
                             // without a prompt.
                             if(selected == "")
                             {
+                                index++;
                                 continue;
                             }
                             line = line.Substring(indexSeparator + 1).Trim();
@@ -907,7 +908,7 @@ namespace STICCIApp
 
             FieldSearchSortedList externalJournals = null;
             // The placeholder text and an empty box both mean no external list is used. Clearing
-            // lastJournalsFileInfo then drops the cached list.
+            // lastJournalsFileInfo and its path then drops the cached list.
             if(tb_PathJournals.Enabled && tb_PathJournals.Text != stringDefaultJournals && tb_PathJournals.Text != "")
             {
                 // The file is read again only when the path changes. Edits to the same file are
@@ -934,6 +935,7 @@ namespace STICCIApp
             else{
                 externalJournals = null;
                 lastJournalsFileInfo = null;
+                lastJournalsFileLoaded = null;
             }
 
             dictTotalFieldsAppearances.Add(new Dictionary<string, int>());
@@ -1116,6 +1118,7 @@ namespace STICCIApp
             {
                 externalToponymical = null;
                 lastToponymsFileInfo = null;
+                lastToponymsFileLoaded = null;
             }
 
             dictTotalFieldsAppearances.Add(new Dictionary<string, int>());

@@ -182,7 +182,7 @@ namespace STICCIApp
         private void dgv_Stats_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             // If we have clicked on a checkbox, we mark/unmark the row
-            if (dgv_Stats.CurrentCell.ColumnIndex == 0)
+            if (e.RowIndex >= 0 && dgv_Stats.CurrentCell.ColumnIndex == 0)
             {
                 DataGridViewCheckBoxCell c = (DataGridViewCheckBoxCell)dgv_Stats.CurrentCell;
                 // The column is read-only, so the checkbox does not toggle by itself. It is
@@ -219,6 +219,7 @@ namespace STICCIApp
             {
                 ((DataGridViewCheckBoxCell)dgv_Stats.Rows[i].Cells[0]).Value = false;
             }
+            UpdateForm();
         }
     }
     /// <summary>

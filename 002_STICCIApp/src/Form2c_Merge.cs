@@ -37,6 +37,7 @@ namespace STICCIApp
             this.MaximumSize = new Size(1000, Math.Max(height_data_grid + but_Cancel.Height + 100, this.Height));
             this.ResumeLayout();
             UpdateForm();
+            CenterToScreen();
         }
 
         public void UpdateForm()
@@ -74,8 +75,6 @@ namespace STICCIApp
             {
                 but_Replace.Enabled = false;
             }
-            
-            CenterToScreen();
         }
         public void FillDBG(List<string> listData, string title)
         {

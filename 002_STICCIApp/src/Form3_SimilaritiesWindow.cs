@@ -216,9 +216,10 @@ namespace STICCIApp {
                 if(colForFill == -1)
                     colForFill = listDataGridsColumnsToResize[0].idCol;
                 dataGrid.Columns[colForFill].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                gfx.Dispose();
+                stretchFont.Dispose();
             }
 
-            this.CenterToScreen();
             this.ResumeLayout();
         }
 
@@ -380,8 +381,9 @@ namespace STICCIApp {
                 }
             }
 
-            // After a reset the grids match their defaults, so Reset is disabled again.
-            changedData = false;
+            // After a reset the grids match their defaults, so Reset is disabled again. Discarding
+            // the red (tied) picks leaves them different, so Reset stays enabled.
+            changedData = onlyBlue;
             UpdateButtoms();
         }
 
@@ -819,6 +821,7 @@ namespace STICCIApp {
             MinimumSize = Size;
 
             UpdateForm(null, null);
+            this.CenterToScreen();
 
         }
 
@@ -869,7 +872,7 @@ namespace STICCIApp {
             string convertedString = LatinToAscii(inputString);
             List<int> matrix = new List<int>();
 
-            for(int i = 0; i < inputString.Length; i++) {
+            for(int i = 0; i < Math.Min(inputString.Length, convertedString.Length); i++) {
                 if(inputString[i] != convertedString[i])
                     matrix.Add(i);
             }

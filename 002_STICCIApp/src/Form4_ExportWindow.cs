@@ -135,6 +135,7 @@ namespace STICCIApp
             // A null sender updates only the Export button state and the position; the path is not
             // generated yet.
             UpdateForm(null, e);
+            CenterToScreen();
         }
 
         /// <summary>
@@ -174,9 +175,6 @@ namespace STICCIApp
 
             // Export stays disabled until there is a path and one format is selected.
             but_Export.Enabled = (tb_FileOut.Text != "" && (rbWoS.Checked || rbBIB.Checked || rbScopus.Checked || rbCSV.Checked || rbRIS.Checked));
-            // Centering runs on every update, so it overrides the location copied from the
-            // previous form in OnShown.
-            CenterToScreen();
         }
 
         /// <summary>
