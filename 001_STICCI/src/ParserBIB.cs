@@ -307,8 +307,9 @@ namespace STICCI
         private void WriteField(string key, string data)
         {
             // Null or empty values are omitted, so optional fields do not appear as empty braces.
+            // A value kept on several lines is written on one, as the reader needs.
             if (data != null && data != "")
-                WriteLine(key.ToLower() + "={" + data+"},");
+                WriteLine(key.ToLower() + "={" + data.Replace("\n", " ")+"},");
         }
         /// <summary>
         /// Joins a list into one field as key={a, b}. For authors, the separator " and " plus the

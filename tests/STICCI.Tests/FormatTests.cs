@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace STICCI.Tests
@@ -16,7 +18,8 @@ namespace STICCI.Tests
         }
 
         /// <summary>
-        /// Everything a record holds that the four formats carry, as one line.
+        /// Everything a record holds that the four formats carry: the record, its references and
+        /// its citation counts, a line each.
         /// </summary>
         private static string Describe(STICCIElement e)
         {
@@ -26,12 +29,12 @@ namespace STICCI.Tests
                 string.Join(";", e.AuthorAddress.Select(a => a.GetFullAddressString())) + "|" + e.ReprintAddress + "|" + e.EmailAddress;
             foreach (Reference r in e.References)
                 text += "\n" + r.Author + "|" + r.Year + "|" + r.Title + "|" + r.Journal + "|" + r.Vol + "|" + r.Issue + "|" + r.Pages + "|" + r.Doi;
-            return text;
+            return text + "\n" + e.TimesCited + "/" + e.CitedSinceYear;
         }
 
         [Theory]
-        [InlineData("sample_wos.txt", FormatFile.WOS, "Rodriguez A,Smith J|Similarity of author names in citation indexes|JOURNAL OF INFORMETRICS|J INFORMETR|2010|4|1|10-20|10.1016/j.joi.2009.01.001|name disambiguation;citation analysis;AUTHORS;INDEXES|Univ Granada, Dept Informat, E-18071 Granada, Spain;MIT, Cambridge, MA 02139, USA|Rodriguez, A (reprint author), Univ Granada, Granada, Spain.|ana@ugr.es\nRodrigues A|2001||SCIENTOMETRICS|50||100|10.1023/A:1010")]
-        [InlineData("sample_scopus.txt", FormatFile.Scopus, "Rodriguez A,Smith J|Similarity of author names in citation indexes|Journal of Informetrics|J. Informetr.|2010|4|1|10-20|10.1016/j.joi.2009.01.001|name disambiguation;citation analysis;authors;indexes|Univ Granada, Dept Informat, Granada, Spain;MIT, Cambridge, MA 02139, USA|Univ Granada, Granada, Spain|ana@ugr.es\nRodrigues A. Garcia B.|2001|Author name variants|Scientometrics|50|2|100-110|10.1023/A:1010")]
+        [InlineData("sample_wos.txt", FormatFile.WOS, "Rodriguez A,Smith J|Similarity of author names in citation indexes|JOURNAL OF INFORMETRICS|J INFORMETR|2010|4|1|10-20|10.1016/j.joi.2009.01.001|name disambiguation;citation analysis;AUTHORS;INDEXES|Univ Granada, Dept Informat, E-18071 Granada, Spain;MIT, Cambridge, MA 02139, USA|Rodriguez, A (reprint author), Univ Granada,\nGranada, Spain.|ana@ugr.es\nRodrigues A|2001||SCIENTOMETRICS|50||100|10.1023/A:1010")]
+        [InlineData("sample_scopus.txt", FormatFile.Scopus, "Rodriguez A,Smith J|Similarity of author names in citation indexes|Journal of Informetrics|J. Informetr.|2010|4|1|10-20|10.1016/j.joi.2009.01.001|name disambiguation;\"citation\" analysis;authors;indexes|Univ Granada, Dept Informat, Granada, Spain;MIT, Cambridge, MA 02139, USA|Univ Granada, Granada, Spain|ana@ugr.es\nRodrigues A. Garcia B.|2001|Author name variants|Scientometrics|50|2|100-110|10.1023/A:1010")]
         [InlineData("sample_ris.ris", FormatFile.RIS, "Garcia B.,Lopez C.|Name variants of cited authors|Journal of Documentation|J. Doc.|2005|61|3|300-318|10.1108/00220410510598526|author names;citations|Univ Sevilla, Dept Comunicac, Sevilla, Spain|Univ Sevilla, Sevilla, Spain|bgarcia@us.es\nRodriguez A. Smith J.|2010|Similarity of author names|Journal of Informetrics|4|1|10-20|10.1016/j.joi.2009.01.001")]
         [InlineData("sample_bib.bib", FormatFile.BIB, "Smith J,Rodriguez A|Cleaning toponyms of affiliations|Journal of Informetrics|J. Informetr.|2015|9|4|101-120|10.1016/j.joi.2015.01.001|toponyms;data cleaning;affiliations;geography|MIT, Cambridge, MA 02139, USA;Univ Granada, Dept Informat, Granada, Spain|MIT, Cambridge, MA 02139, USA|jsmith@mit.edu\nGarcia B.|2012|Toponyms in affiliations|Scientometrics|90|2|200-215|")]
         public void EachFormatIsRecognisedReadAndWrittenBack(string file, FormatFile format, string expectedFirstRecord)
@@ -42,12 +45,20 @@ namespace STICCI.Tests
             DataCollection data = sticci.Parse(Sample(file));
             Assert.Equal(2, data.Elements.Count);
             Assert.StartsWith(expectedFirstRecord, Describe(data.Elements[0]));
+            // The reader has let go of the file, so it can be overwritten.
+            File.Open(Sample(file), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
             string written = Path.GetTempFileName();
             sticci.Write(data, format, written);
             Assert.Equal(format, sticci.GetFormatFile(written));
-            DataCollection again = sticci.Parse(written);
+            // The written file is read back on a system with another calendar.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            DataCollection again;
+            try { again = sticci.Parse(written); }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.Equal(data.Elements.Select(Describe), again.Elements.Select(Describe));
+            Assert.Equal(data.ExportDate, again.ExportDate);
         }
 
         [Fact]
@@ -73,8 +84,71 @@ namespace STICCI.Tests
             {
                 reader.ReadFields();
                 string[] fields = reader.ReadFields();
-                Assert.Equal("name disambiguation; citation analysis|authors; indexes|Univ Granada, Granada, Spain; email: ana@ugr.es", fields[15] + "|" + fields[16] + "|" + fields[23]);
+                Assert.Equal("name disambiguation; \"citation\" analysis|authors; indexes|Univ Granada, Granada, Spain; email: ana@ugr.es", fields[15] + "|" + fields[16] + "|" + fields[23]);
             }
+        }
+
+        /// <summary>
+        /// The sample's reprint address spans two lines and its second record has two editors.
+        /// </summary>
+        [Fact]
+        public void WoSRecordsAreWrittenAsBibTeXAndReadBack()
+        {
+            STICCIClass sticci = new STICCIClass();
+            DataCollection data = sticci.Parse(Sample("sample_wos.txt"));
+            string written = Path.GetTempFileName();
+
+            sticci.Write(data, FormatFile.BIB, written);
+
+            DataCollection again = sticci.Parse(written);
+            Assert.Equal(data.Elements.Select(e => e.DocumentTitle), again.Elements.Select(e => e.DocumentTitle));
+            Assert.Equal("Brown, A; Green, B", string.Join("; ", again.Elements[1].ListEditors));
+        }
+
+        /// <summary>
+        /// The city is the last field before the country, without its postal code.
+        /// </summary>
+        [Theory]
+        [InlineData("Univ Granada, Dept Informat, E-18071 Granada, Spain.", "Granada")]
+        [InlineData("Univ Aix Marseille, Lab Parole, Aix-en Provence, France.", "Aix-en Provence")]
+        public void TheCityOfAnAddressLosesItsPostalCodeOnly(string address, string city)
+        {
+            Assert.Equal(city, new FullAddress(address).City);
+        }
+
+        private static string WoSFile(string record)
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "FN Thomson Reuters Web of Science\nVR 1.0\nPT J\nAU Smith, J\nTI A record without references\n" + record + "PY 2001\nER\n\nEF\n");
+            return file;
+        }
+
+        [Fact]
+        public void AWoSRecordWithoutReferencesKeepsItsCounts()
+        {
+            STICCIClass sticci = new STICCIClass();
+            string written = Path.GetTempFileName();
+
+            sticci.Write(sticci.Parse(WoSFile("TC 4\nZ9 5\n")), FormatFile.WOS, written);
+
+            STICCIElement again = sticci.Parse(written).Elements.Single();
+            Assert.Equal("4/5", again.TC + "/" + again.Z9);
+        }
+
+        [Fact]
+        public void AWoSLineWithoutAKeyAndARecordThatCannotBeWrittenAreReported()
+        {
+            STICCIClass sticci = new STICCIClass();
+            string badLine = WoSFile("DE name disambiguation;\n  citation analysis\n");
+            Task<Exception> parse = Task.Run(() => Assert.Throws<Exception>(() => sticci.Parse(badLine)));
+            Assert.True(parse.Wait(10000), "The read did not end");
+            Assert.Contains("\"  citation analysis\"", parse.Result.Message);
+
+            // An empty keyword field cannot be written; the rest of the file still is.
+            string written = Path.GetTempFileName();
+            Exception error = Assert.Throws<Exception>(() => sticci.Write(sticci.Parse(WoSFile("DE \n")), FormatFile.WOS, written));
+            Assert.Contains("could not be written", error.Message);
+            Assert.EndsWith("EF", File.ReadAllText(written).Trim());
         }
 
         [Fact]

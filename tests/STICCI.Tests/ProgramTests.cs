@@ -103,7 +103,8 @@ namespace STICCI.Tests
 
             Search(Step2(data), "but_ResultsCitedAuthors_Click");
 
-            Assert.Equal(new[] { "Rodrigues A. Garcia B.=2", "Smith J.=1" }, Values(data, "Most cited authors"));
+            // The sample's third reference line, led by a corporate author, holds three references.
+            Assert.Equal(new[] { "Garcia B.=1", "Lopez C.=1", "Rodrigues A. Garcia B.=2", "Smith J.=1", "World Health Organization=1" }, Values(data, "Most cited authors"));
         }
 
         [Fact]
