@@ -296,7 +296,8 @@ namespace STICCIApp
                             worksheet.SetValue(rowCC, 1, cc.ShortName);
                             worksheet.SetValue(rowCC, 2, "Appearances");
                             rowCC++;
-                            int chartUnit = 0;
+                            // No fixed step: the value axis picks its own.
+                            int? chartUnit = null;
                             foreach (KeyValuePair<string, int> dcc in statistics)
                             {
                                 worksheet.SetValue(rowCC, 1, dcc.Key);

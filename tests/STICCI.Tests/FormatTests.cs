@@ -136,13 +136,13 @@ namespace STICCI.Tests
         }
 
         [Fact]
-        public void AWoSLineWithoutAKeyAndARecordThatCannotBeWrittenAreReported()
+        public async Task AWoSLineWithoutAKeyAndARecordThatCannotBeWrittenAreReported()
         {
             STICCIClass sticci = new STICCIClass();
             string badLine = WoSFile("DE name disambiguation;\n  citation analysis\n");
             Task<Exception> parse = Task.Run(() => Assert.Throws<Exception>(() => sticci.Parse(badLine)));
-            Assert.True(parse.Wait(10000), "The read did not end");
-            Assert.Contains("\"  citation analysis\"", parse.Result.Message);
+            Assert.True(await Task.WhenAny(parse, Task.Delay(10000)) == parse, "The read did not end");
+            Assert.Contains("\"  citation analysis\"", (await parse).Message);
 
             // An empty keyword field cannot be written; the rest of the file still is.
             string written = Path.GetTempFileName();

@@ -81,19 +81,48 @@ namespace STICCI.Tests
             });
         }
 
+        /// <summary>
+        /// Runs the search with the list box's file and cancels it, runs it again with the box
+        /// cleared and cancels it or closes its message, then puts the file back.
+        /// </summary>
+        private static void SearchWithAndWithoutTheList(Form2_SearchSimilarities form2, string button, string listBox)
+        {
+            TextBox list = (TextBox)Field(form2, listBox);
+            string path = list.Text;
+            foreach (string text in new[] { path, "" })
+            {
+                list.Text = text;
+                ClickAndAnswer<Form>(form2, button, any =>
+                {
+                    Form3_SimilaritiesWindow form3 = Application.OpenForms.OfType<Form3_SimilaritiesWindow>().FirstOrDefault();
+                    Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (message == null && (form3 == null || Field(form3, "listDataGrids") == null))
+                        return false;
+                    (message ?? form3).Close();
+                    return true;
+                });
+            }
+            list.Text = path;
+        }
+
         private static List<string> Values(DataCollection data, string counter)
         {
             return data.GetStatistics(data.countersCollection.GetItem(counter)).Select(kv => kv.Key + "=" + kv.Value).ToList();
         }
 
-        [Fact]
-        public void CitingAuthorsSearchMergesTheMisspelledName()
+        /// <summary>
+        /// The second sample writes its accent as a separate combining mark.
+        /// </summary>
+        [Theory]
+        [InlineData("sample_wos.txt", "Garcia B=1,Rodriguez A=2,Smith J=1")]
+        [InlineData("sample_accents.txt", "Mu\u0308ller J=2")]
+        public void CitingAuthorsSearchMergesTheMisspelledName(string file, string expected)
         {
-            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample(file));
 
             Search(Step2(data), "but_ResultsCitingAuthors_Click");
 
-            Assert.Equal(new[] { "Garcia B=1", "Rodriguez A=2", "Smith J=1" }, Values(data, "Most citing authors"));
+            Assert.Equal(expected, string.Join(",", Values(data, "Most citing authors")));
         }
 
         [Fact]
@@ -155,22 +184,48 @@ namespace STICCI.Tests
             ((TextBox)Field(form2, "tb_PathJournals")).Text = FormatTests.Sample("journals.txt");
             ((RadioButton)Field(form2, "rb_Abbreviated")).Checked = true;
 
+            SearchWithAndWithoutTheList(form2, "but_ResultsJournals_Click", "tb_PathJournals");
             Search(form2, "but_ResultsJournals_Click");
 
             Assert.Equal(new[] { "J DOC=1", "J INFORMETRS=1", "SCIENTOMETRICS=2" }, Values(data, "Most cited journals"));
         }
 
-        [Fact]
-        public void ToponymsSearchMendsCountriesAndThenCities()
+        [Theory]
+        [InlineData("sample_wos.txt", "Spain=2,USA=1", "Cambridge=1,Granada=2")]
+        [InlineData("sample_accents.txt", "Germany=2", "Mo\u0308nchengladbach=2")]
+        public void ToponymsSearchMendsCountriesAndThenCities(string file, string countries, string cities)
         {
-            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample(file));
             Form2_SearchSimilarities form2 = Step2(data);
             ((TextBox)Field(form2, "tb_PathToponyms")).Text = FormatTests.Sample("toponyms.txt");
 
+            SearchWithAndWithoutTheList(form2, "but_ResultsToponyms_Click", "tb_PathToponyms");
             Search(form2, "but_ResultsToponyms_Click");
 
-            Assert.Equal(new[] { "Spain=2", "USA=1" }, Values(data, "Most citing countries"));
-            Assert.Equal(new[] { "Cambridge=1", "Granada=2" }, Values(data, "Most citing cities"));
+            Assert.Equal(countries, string.Join(",", Values(data, "Most citing countries")));
+            Assert.Equal(cities, string.Join(",", Values(data, "Most citing cities")));
+        }
+
+        [Fact]
+        public void ToponymsSearchTakesTheDefaultListOfTheWorkingDirectory()
+        {
+            string list = Path.Combine(Directory.GetCurrentDirectory(), "Toponyms.txt");
+            File.Copy(FormatTests.Sample("toponyms.txt"), list, true);
+            try
+            {
+                DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+                Form2_SearchSimilarities form2 = Step2(data);
+                form2.Show();
+
+                Search(form2, "but_ResultsToponyms_Click");
+
+                Assert.Equal(new[] { "Spain=2", "USA=1" }, Values(data, "Most citing countries"));
+                form2.Close();
+            }
+            finally
+            {
+                File.Delete(list);
+            }
         }
 
         [Fact]
@@ -189,7 +244,9 @@ namespace STICCI.Tests
 
         /// <summary>
         /// Merges values in the statistics window as the user does: check their rows, Merge, pick
-        /// the value to keep in the merge dialog and Replace.
+        /// the value to keep in the merge dialog, where the user has moved and widened the window,
+        /// and Replace. A row checked afterwards is unchecked by a sort, which leaves nothing to
+        /// merge.
         /// </summary>
         [Theory]
         [InlineData("Most citing authors", "Smith J", "Garcia B", "Garcia B=2")]
@@ -206,8 +263,12 @@ namespace STICCI.Tests
                 if ((string)grid.Rows[i].Cells[1].Value == merged || (string)grid.Rows[i].Cells[1].Value == kept)
                     selectedRows.Add(i);
 
+            System.Drawing.Point placed = System.Drawing.Point.Empty;
             ClickAndAnswer<Form2c_Merge>(statistics, "but_Merge_Click", merge =>
             {
+                merge.Location = new System.Drawing.Point(7, 7);
+                merge.Width += 30;
+                placed = merge.Location;
                 CustomDataGridView choices = (CustomDataGridView)Field(merge, "dgv_Stats");
                 int row = Enumerable.Range(0, choices.Rows.Count).First(i => (string)choices.Rows[i].Cells[1].Value == kept);
                 ClickCell(choices, 0, row);
@@ -215,11 +276,63 @@ namespace STICCI.Tests
                 return true;
             });
 
+            Assert.Equal(new System.Drawing.Point(7, 7), placed);
             Assert.Contains(expected, Values(data, counter));
             Assert.DoesNotContain(Values(data, counter), v => v.StartsWith(merged + "="));
             string written = Path.GetTempFileName();
             sticci.Write(data, FormatFile.WOS, written);
             Assert.Equal(Values(data, counter), Values(sticci.Parse(written), counter));
+
+            Button mergeButton = (Button)Field(statistics, "but_Merge");
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            statistics.GetType().GetMethod("dgv_Stats_CellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(statistics, new object[] { grid, new DataGridViewCellEventArgs(0, 0) });
+            Assert.True(mergeButton.Enabled);
+            grid.Sort(grid.Columns[2], System.ComponentModel.ListSortDirection.Ascending);
+            Assert.False(mergeButton.Enabled);
+        }
+    
+        /// <summary>
+        /// Exports two statistics to a workbook as the user does: check them, Export, and save
+        /// in the file dialog. The offer to open the workbook is answered by closing it.
+        /// </summary>
+        [Fact]
+        public void StatisticsExportWritesASheetAndAChartPerStatistic()
+        {
+            DataCollection data = new STICCIClass().Parse(FormatTests.Sample("sample_wos.txt"));
+            Form4_ExportWindow export = new Form4_ExportWindow(data, "STICCI.eu", new STICCIClass(), new Form(), new HelpProvider());
+            CheckedListBox statistics = (CheckedListBox)Field(export, "clb_Statistics");
+            statistics.SetItemChecked(statistics.Items.IndexOf("Most citing authors"), true);
+            statistics.SetItemChecked(statistics.Items.IndexOf("Most cited years"), true);
+            string workbook = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+
+            ClickAndAnswer<Form>(export, "but_ExportStatistics_Click", any =>
+            {
+                Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (message != null)
+                {
+                    message.Close();
+                    return true;
+                }
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                if (dialog != null)
+                {
+                    List<Control> controls = new List<Control> { dialog };
+                    for (int i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<Control>());
+                    controls.OfType<ComboBox>().First(c => c.Text.EndsWith(".xlsx")).Text = workbook;
+                    controls.OfType<Button>().First(b => b.Text.Contains("Save")).PerformClick();
+                }
+                return false;
+            });
+
+            using (OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage(new FileInfo(workbook)))
+            {
+                Assert.Equal(new[] { "Most citing authors", "Most cited years" }, excel.Workbook.Worksheets.Select(w => w.Name));
+                OfficeOpenXml.ExcelWorksheet years = excel.Workbook.Worksheets[2];
+                Assert.Equal("1999|1", years.Cells[2, 1].Text + "|" + years.Cells[2, 2].Text);
+                OfficeOpenXml.Drawing.Chart.ExcelChart chart = (OfficeOpenXml.Drawing.Chart.ExcelChart)years.Drawings[0];
+                Assert.Null(chart.YAxis.MajorUnit);
+            }
         }
     }
 }
