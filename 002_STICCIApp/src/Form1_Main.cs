@@ -181,9 +181,9 @@ namespace STICCIApp
 
         /// <summary>
         /// Runs off the UI thread and writes currentFile and lastError, which the completion
-        /// handler reads; each progress report carries its own file name. The first file's collection becomes the merge target and each
-        /// later one is merged into it, appending its first file name so FileNameList follows the
-        /// order of the checked files.
+        /// handler reads; each progress report carries its own file name. The first file's
+        /// collection becomes the merge target and each later one is merged into it, appending its
+        /// first file name so FileNameList follows the order of the checked files.
         /// </summary>
         private void bgWorker_DoWork(object sender, DoWorkEventArgs e)
         {

@@ -132,8 +132,8 @@ namespace STICCIApp
             }
             toolTip1.SetToolTip(this.lab_Files, listNames);
             toolTip1.ShowAlways = true;
-            // A null sender updates only the Export button state and the position; the path is not
-            // generated yet.
+            // A null sender updates only the Export button state; the path is not generated yet.
+            // The window is then centred once, over the location copied from the previous form.
             UpdateForm(null, e);
             CenterToScreen();
         }
