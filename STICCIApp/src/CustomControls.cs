@@ -1,48 +1,9 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
-using STICCI;
-using OfficeOpenXml;
-using static STICCI.DataCollection;
-using OfficeOpenXml.Table;
-
-using System.Diagnostics;
 
 namespace STICCIApp
 {
-    static class Program
-    {
-
-        /// <summary>
-        /// The main entry point for the application.
-        /// </summary>
-        [STAThread]
-        static void Main()
-        {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            STICCIClass sticcilib = new STICCIClass();
-            string version = GetVersion();
-            string[] versiontStr = version.Split('.');
-            int length = Math.Min(2, versiontStr.Length);
-            version = "v";
-            for (int i = 0; i < length; i++)
-            {
-                version += versiontStr[i] + ".";
-            }
-            // This drops the trailing dot left by the loop.
-            version = version.Remove(version.Length - 1);
-            Application.Run(new Form1_Main(sticcilib, "STICCI.eu " + version));
-        }
-        private static string GetVersion()
-        {
-            return FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).ProductVersion;
-        }
-    }
-
     /// <summary>
     /// This column shows a radio button instead of text. A non-empty cell value means checked and
     /// an empty string means unchecked.
