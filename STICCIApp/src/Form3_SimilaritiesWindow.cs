@@ -22,7 +22,7 @@ namespace STICCIApp {
         string searchTitle;
 
         STICCI.STICCIClass STICCI;
-        Panel p1 = null;
+        Panel gridsPanel = null;
         DateTime initTime;
         HelpProvider helpProvider;
         string toolTipString;
@@ -45,7 +45,7 @@ namespace STICCIApp {
             listDataGridsColumnsToResize = null;
             listDataGrids = null;
             fixedSize = 0;
-            p1 = null;
+            gridsPanel = null;
             maxDataGridsWidth = -1;
             searchCanceled = false;
             show = true;
@@ -81,7 +81,7 @@ namespace STICCIApp {
             Width = 500;
             Height = 322;
 
-            // Before the results exist p1 is null, so this returns at once.
+            // Before the results exist gridsPanel is null, so this returns at once.
             UpdateForm(null, e);
 
             timer1.Start();
@@ -166,7 +166,7 @@ namespace STICCIApp {
         /// does nothing until the panel exists.
         /// </summary>
         private void UpdateForm(object sender, EventArgs e) {
-            if(p1 == null)
+            if(gridsPanel == null)
                 return;
 
             this.SuspendLayout();
@@ -409,30 +409,30 @@ namespace STICCIApp {
 
             List<DataGridViewCustomCell> dataOutByUsers = null;
 
-            Int32 oldheight = Height;
+            Int32 neededHeight = Height;
 
             // The results view can be resized, unlike the fixed search view.
             FormBorderStyle = FormBorderStyle.Sizable;
 
-            p1 = new Panel();
-            p1.SuspendLayout();
+            gridsPanel = new Panel();
+            gridsPanel.SuspendLayout();
 
-            p1.AutoScroll = true;
-            p1.MinimumSize = new Size(100, 40);
-            p1.Name = "panel1";
-            p1.TabIndex = 4;
-            p1.Top = lab_Resume.Top + lab_Resume.Height + 15;
-            p1.Left = 20;
+            gridsPanel.AutoScroll = true;
+            gridsPanel.MinimumSize = new Size(100, 40);
+            gridsPanel.Name = "panel1";
+            gridsPanel.TabIndex = 4;
+            gridsPanel.Top = lab_Resume.Top + lab_Resume.Height + 15;
+            gridsPanel.Left = 20;
 
             // The panel fills the space between the summary line and the bottom buttons. The
             // anchors keep it doing so on resize.
-            p1.Height = ClientSize.Height - but_ApplyNow.Height - p1.Top - 20;
-            p1.Width = ClientSize.Width - p1.Left * 2;
-            p1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            Controls.Add(p1);
+            gridsPanel.Height = ClientSize.Height - but_ApplyNow.Height - gridsPanel.Top - 20;
+            gridsPanel.Width = ClientSize.Width - gridsPanel.Left * 2;
+            gridsPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            Controls.Add(gridsPanel);
 
-            p1.ResumeLayout(false);
-            p1.PerformLayout();
+            gridsPanel.ResumeLayout(false);
+            gridsPanel.PerformLayout();
 
             // We change the resume
             lab_Resume.Visible = true;
@@ -443,7 +443,7 @@ namespace STICCIApp {
             int seconds = timeSpent.Seconds;
             lab_Resume.Text = title + " - Total citations: " + STICCI.NumTotalCases + " - Different citations: " + STICCI.NumTotalProcessing + " - Analyzed: " + STICCI.NumCasesProcessed + " - Matches: " + STICCI.NumMatchesFound + " - Time required: " + minutes + ":" + seconds.ToString("00");
 
-            int p1Location = 15;
+            int nextGridTop = 15;
             pb_Searching.Visible = false;
             lab_Searching.Visible = false;
             lab_NumbersSearching.Visible = false;
@@ -486,7 +486,7 @@ namespace STICCIApp {
                     dataGrid.ColumnHeadersVisible = true;
                     // The 55 pixels hold the 45-pixel strip for the "No" button plus a margin on
                     // the right.
-                    dataGrid.Width = p1.ClientSize.Width - 55;
+                    dataGrid.Width = gridsPanel.ClientSize.Width - 55;
                     dataGrid.Left = 45;
                     dataGrid.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
@@ -503,13 +503,13 @@ namespace STICCIApp {
                         DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
 
                         // Radiobuttons column
-                        DataGridViewRadioButtonColumn dgvrc2 = new DataGridViewRadioButtonColumn();
-                        dgvrc2.Resizable = DataGridViewTriState.False;
-                        dgvrc2.Width = 20;
+                        DataGridViewRadioButtonColumn radioColumn = new DataGridViewRadioButtonColumn();
+                        radioColumn.Resizable = DataGridViewTriState.False;
+                        radioColumn.Width = 20;
                         // fixedSize sums the widths that never stretch. It is rebuilt per grid
                         // with the same result, because every grid uses the same layout.
-                        fixedSize += dgvrc2.Width;
-                        dataGrid.Columns.Add(dgvrc2);
+                        fixedSize += radioColumn.Width;
+                        dataGrid.Columns.Add(radioColumn);
                         currentColNumber++;
 
                         // Column with the text
@@ -585,9 +585,9 @@ namespace STICCIApp {
                             string field = row[i].field;
                             int firstRowEmpty = 0;
                             if(row[i].GetType() == typeof(DoubleDataItem)) {
-                                DoubleDataItem dou = (DoubleDataItem)row[i];
-                                if(dou.secondField != "")
-                                    field += " / " + dou.secondField;
+                                DoubleDataItem doubleItem = (DoubleDataItem)row[i];
+                                if(doubleItem.secondField != "")
+                                    field += " / " + doubleItem.secondField;
                             }
 
                             //We skip the columns without words
@@ -765,10 +765,10 @@ namespace STICCIApp {
                     int rowHeight = dataGrid.Rows[0].Cells[0].Size.Height - 1;
                     int higherHeight = dataGrid.Rows.Count * rowHeight + dataGrid.ColumnHeadersHeight;
                     dataGrid.Height = higherHeight;
-                    p1.Controls.Add(dataGrid);
-                    dataGrid.Location = new Point(dataGrid.Left, p1Location);
+                    gridsPanel.Controls.Add(dataGrid);
+                    dataGrid.Location = new Point(dataGrid.Left, nextGridTop);
                     // Grids are stacked down the panel with 15 pixels between them.
-                    p1Location += 15 + dataGrid.Height;
+                    nextGridTop += 15 + dataGrid.Height;
 
                     dataGrid.EndEdit();
 
@@ -776,7 +776,7 @@ namespace STICCIApp {
                     int locationY = dataGrid.Location.Y + dataGrid.Size.Height / 2 - button.Size.Height / 2;
                     button.Location = new Point(0, locationY);
 
-                    p1.Controls.Add(button);
+                    gridsPanel.Controls.Add(button);
                     listDataGrids.Add(new KeyValuePair<CustomButton, CustomDataGridView>(button, dataGrid));
                 } //END end of this grid
 
@@ -801,12 +801,12 @@ namespace STICCIApp {
                         maxDataGridsWidth += 40;
                 }
                 // This is the needed height to accomodate all data
-                oldheight = p1.Top + (Height - but_ApplyNow.Top) + 40;
+                neededHeight = gridsPanel.Top + (Height - but_ApplyNow.Top) + 40;
                 if(listDataGrids.Count > 0) {
                     int j = 0;
                     if(listDataGrids.Count > 1)
                         j = 1;
-                    oldheight += listDataGrids[j].Value.Top + listDataGrids[j].Value.Height;
+                    neededHeight += listDataGrids[j].Value.Top + listDataGrids[j].Value.Height;
                 }
                 MarkInitCells(dataOutByUsers, false, listDataGrids);
             } //END if(dataSimilarCollection.listDataSimilarItems.Count > 0)
@@ -817,7 +817,7 @@ namespace STICCIApp {
             // it below that size.
             int widthTitle = Math.Max(this.label1.Width + lab_Files.Width + but_Help.Width + 120, 576);
             widthTitle = Math.Max(lab_Resume.Width + 50, widthTitle);
-            Size = new Size(widthTitle, oldheight);
+            Size = new Size(widthTitle, neededHeight);
             MinimumSize = Size;
 
             UpdateForm(null, null);
@@ -827,26 +827,25 @@ namespace STICCIApp {
 
         /// <summary>
         /// Called when a radio cell changes. The grid's "No" button is enabled only while at least
-        /// one radio in the grid holds a value. hasAnyCheck stays true until such a radio is found.
+        /// one radio in the grid holds a value. noneChecked stays true until such a radio is found.
         /// </summary>
         private void ChangedCellFunction(int id) {
             // If no selection is done in a row, then we clean this dataGridView
             KeyValuePair<CustomButton, CustomDataGridView> pair = listDataGrids[id];
             CustomDataGridView dataGridView = pair.Value;
-            bool hasAnyCheck = true;
+            bool noneChecked = true;
             changedData = true;
             foreach(DataGridViewRow row in dataGridView.Rows) {
-                if(!hasAnyCheck)
+                if(!noneChecked)
                     break;
                 foreach(DataGridViewCell cell in row.Cells) {
                     if(dataGridView.Columns[cell.ColumnIndex].GetType() == typeof(DataGridViewRadioButtonColumn) && cell.Value != null && !cell.Value.ToString().Equals("")) {
-                        hasAnyCheck = false;
+                        noneChecked = false;
                         break;
                     }
                 }
             }
-            pair = listDataGrids[id];
-            pair.Key.Enabled = !hasAnyCheck;
+            pair.Key.Enabled = !noneChecked;
             UpdateButtoms();
         }
 
@@ -870,14 +869,14 @@ namespace STICCIApp {
         /// </summary>
         static internal List<int> GetPositionSymbols(string inputString) {
             string convertedString = LatinToAscii(inputString);
-            List<int> matrix = new List<int>();
+            List<int> positions = new List<int>();
 
             for(int i = 0; i < Math.Min(inputString.Length, convertedString.Length); i++) {
                 if(inputString[i] != convertedString[i])
-                    matrix.Add(i);
+                    positions.Add(i);
             }
 
-            return matrix;
+            return positions;
         }
 
         /// <summary>
