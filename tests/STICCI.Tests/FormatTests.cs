@@ -42,11 +42,14 @@ namespace STICCI.Tests
             STICCIClass sticci = new STICCIClass();
             Assert.Equal(format, sticci.GetFormatFile(Sample(file)));
 
-            DataCollection data = sticci.Parse(Sample(file));
+            // A copy of its own, as the other test classes read the samples at the same time.
+            string copy = Path.GetTempFileName();
+            File.Copy(Sample(file), copy, true);
+            DataCollection data = sticci.Parse(copy);
             Assert.Equal(2, data.Elements.Count);
             Assert.StartsWith(expectedFirstRecord, Describe(data.Elements[0]));
             // The reader has let go of the file, so it can be overwritten.
-            File.Open(Sample(file), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+            File.Open(copy, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
             string written = Path.GetTempFileName();
             sticci.Write(data, format, written);
