@@ -402,14 +402,14 @@ namespace STICCI
                 listOut.Add(new KeyValuePair<string, int>(kvp.Key, kvp.Value));
             // The result is ordered by key, not by count, using string.CompareTo. That comparison
             // is culture-sensitive, so case and accents affect the order.
-            listOut.Sort(Compare1);
+            listOut.Sort(CompareKeys);
             return listOut;
         }
 
         /// <summary>
         /// Sorting by key
         /// </summary>
-        private static int Compare1(KeyValuePair<string, int> a, KeyValuePair<string, int> b)
+        private static int CompareKeys(KeyValuePair<string, int> a, KeyValuePair<string, int> b)
         {
             return a.Key.CompareTo(b.Key);
         }        

@@ -91,11 +91,11 @@ namespace STICCI
             }
         }
 
-        public override DataCollection ParseFile(string filee)
+        public override DataCollection ParseFile(string file)
         {
             DataCollection dataCollection = new DataCollection();
-            dataCollection.FileNameList.Add(new InfoFiles(filee));
-            OpenReadFile(filee);
+            dataCollection.FileNameList.Add(new InfoFiles(file));
+            OpenReadFile(file);
             ReadNextLineNotEmpty();
             keyValuesRead keyValue;
             // Read two lines 
@@ -103,7 +103,7 @@ namespace STICCI
             if (!lastLineReadFixed.StartsWith("Scopus")) // Expecting: "Scopus"
             {
                 CloseReadFile();
-                throw new Exception("Error parsing file " + filee + ". Expected first line as: \"Scopus\". Line was read as: " + lastLineReadFixed);
+                throw new Exception("Error parsing file " + file + ". Expected first line as: \"Scopus\". Line was read as: " + lastLineReadFixed);
             }
             ReadNextLineNotEmpty();
             lastLineReadFixed = LastLineRead; // second line
@@ -111,7 +111,7 @@ namespace STICCI
             if (keyValue.key != "EXPORT DATE") // Expecting export date
             {
                 CloseReadFile();
-                throw new Exception("Error parsing file " + filee + ". Expected second line as: \"EXPORT DATE:\". Líne was read as: " + lastLineReadFixed);
+                throw new Exception("Error parsing file " + file + ". Expected second line as: \"EXPORT DATE:\". Líne was read as: " + lastLineReadFixed);
             }
             // The date is read in the English culture it is written in.
             try { dataCollection.exportDate = DateTime.Parse(keyValue.values[0], new CultureInfo("en-us")); }
@@ -154,7 +154,7 @@ namespace STICCI
                     // The header must hold 3 lines (title, year line, URL) or 4 lines (with
                     // authors first). Any other count aborts the whole file, not just this record.
                     if (headerLines.Count < 3 || headerLines.Count > 4)
-                        throw new Exception("Error parsing file " + filee + " in line " + numLine + ". Expected 2 or 3 lines before URL and found " + headerLines.Count);
+                        throw new Exception("Error parsing file " + file + " in line " + numLine + ". Expected 2 or 3 lines before URL and found " + headerLines.Count);
                     if (headerLines.Count == 4) authorsLine = (string)headerLines[lineIndex++];
                     titleLine = (string)headerLines[lineIndex++];
                     yearLine = (string)headerLines[lineIndex++];
@@ -183,7 +183,7 @@ namespace STICCI
                         {
                             // Any failure in the year/source line aborts the file with a format
                             // message, and the inner exception is dropped.
-                            throw new Exception("Error parsing file " + filee + " in line " + numLine + ". Format of third line is: \"(XXXX) Title, Issue (Vol), pp.XX-XX. Cited X times\". ");
+                            throw new Exception("Error parsing file " + file + " in line " + numLine + ". Format of third line is: \"(XXXX) Title, Issue (Vol), pp.XX-XX. Cited X times\". ");
                         }
                     }
                     if (scopusURLLine != null) info.scopusURL = scopusURLLine;

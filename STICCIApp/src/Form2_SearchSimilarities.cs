@@ -861,14 +861,14 @@ namespace STICCIApp
                                 continue;
                             }
                             line = line.Substring(indexSeparator + 1).Trim();
-                            var varList = line.Split(',');
+                            var alternatives = line.Split(',');
                             FieldSearch items = new FieldSearch();
                             items.Add(selected);
                             items.Add(selected);
                             returnValue.Add(items);
-                            for(int i = 0; i < varList.Length; i++)
+                            for(int i = 0; i < alternatives.Length; i++)
                             {
-                                string s = varList[i].Trim();
+                                string s = alternatives[i].Trim();
                                 // Blank alternatives, and alternatives equal to the selected name,
                                 // are skipped. Duplicate pairs from other lines are dropped by the
                                 // Contains test.
@@ -1126,33 +1126,33 @@ namespace STICCIApp
             {
                 if (element.AuthorAddress != null)
                 {
-                    foreach (var reference in element.AuthorAddress)
+                    foreach (var address in element.AuthorAddress)
                     {
                         // Countries and cities go into one pool, so a city can cluster with a
                         // country of similar spelling.
-                        if (reference.Country != null && reference.Country != "")
+                        if (address.Country != null && address.Country != "")
                         {
                             FieldSearch currentField = new FieldSearch();
-                            currentField.Add(reference.Country);
+                            currentField.Add(address.Country);
                             numTotalCases++;
                             if (!fieldsSearch.Contains(currentField))
                             {
                                 fieldsSearch.Add(currentField);
-                                dictTotalFieldsAppearances[0][reference.Country] = 0;
+                                dictTotalFieldsAppearances[0][address.Country] = 0;
                             }
-                            dictTotalFieldsAppearances[0][reference.Country]++;
+                            dictTotalFieldsAppearances[0][address.Country]++;
                         }
-                        if (reference.City != null && reference.City != "")
+                        if (address.City != null && address.City != "")
                         {
                             FieldSearch currentField = new FieldSearch();
-                            currentField.Add(reference.City);
+                            currentField.Add(address.City);
                             numTotalCases++;
                             if (!fieldsSearch.Contains(currentField))
                             {
                                 fieldsSearch.Add(currentField);
-                                dictTotalFieldsAppearances[0][reference.City] = 0;
+                                dictTotalFieldsAppearances[0][address.City] = 0;
                             }
-                            dictTotalFieldsAppearances[0][reference.City]++;
+                            dictTotalFieldsAppearances[0][address.City]++;
                         }
                     }
                 }
@@ -1187,20 +1187,20 @@ namespace STICCIApp
                 }
                 if (DoSearch(findSimilarsOptions) == DialogResult.OK)
                 {
-                    ChangesSimpleClass changesC = new ChangesSimpleClass();
-                    changesC.dataTypeChange = findSimilarsOptions.dataSimilarColletion.dataType;
+                    ChangesSimpleClass changes = new ChangesSimpleClass();
+                    changes.dataTypeChange = findSimilarsOptions.dataSimilarColletion.dataType;
                     // Toponym replacements are always asked for with true, the same flag the
                     // journals pass for abbreviated titles.
                     foreach (var c in findSimilarsOptions.dataSimilarColletion.GetReplaces(true))
                     {
-                        changesC.listChanges[c.Key[0]] = c.Value[0];
+                        changes.listChanges[c.Key[0]] = c.Value[0];
                     }
-                    changesC.ApplyChangesInDataCol(dataCol);
+                    changes.ApplyChangesInDataCol(dataCol);
 
                     // The same change set is applied a second time to regions. One name list thus
                     // fixes both the country and the region fields.
-                    changesC.dataTypeChange = DataTypeChange.Regions;
-                    changesC.ApplyChangesInDataCol(dataCol);
+                    changes.dataTypeChange = DataTypeChange.Regions;
+                    changes.ApplyChangesInDataCol(dataCol);
                 }
             }
             else
