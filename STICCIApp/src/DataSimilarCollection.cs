@@ -374,7 +374,7 @@ namespace STICCIApp
                                 {
                                     // Captures everything after a leading "[...]" part. For
                                     // example, "[A; B] Univ X" gives "Univ X" once trimmed.
-                                    System.Text.RegularExpressions.Regex matcher = new System.Text.RegularExpressions.Regex("" + System.Text.RegularExpressions.Regex.Escape("[") + "(.*?)](?<value>.*)");
+                                    System.Text.RegularExpressions.Regex matcher = new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape("[") + "(.*?)](?<value>.*)");
                                     string addressClean = address.Address;
                                     if (matcher.Match(address.Address).Success)
                                     {
@@ -593,13 +593,13 @@ namespace STICCIApp
                                     if (listChanges[listValues] != null)
                                         reference.ReplaceReference(
                                             reference.Author, reference.Title, reference.Journal, reference.Year, reference.Vol, reference.Issue, reference.Doi,
-                                            ((List<string>)listChanges[listValues])[0],
-                                            ((List<string>)listChanges[listValues])[1],
-                                            ((List<string>)listChanges[listValues])[2],
-                                            (((List<string>)listChanges[listValues])[3] == null || ((List<string>)listChanges[listValues])[3] == "")? 0 : Int32.Parse(((List<string>)listChanges[listValues])[3]),
-                                            ((List<string>)listChanges[listValues])[4],
-                                            ((List<string>)listChanges[listValues])[5],
-                                            ((List<string>)listChanges[listValues])[6]);
+                                            listChanges[listValues][0],
+                                            listChanges[listValues][1],
+                                            listChanges[listValues][2],
+                                            (listChanges[listValues][3] == null || listChanges[listValues][3] == "")? 0 : Int32.Parse(listChanges[listValues][3]),
+                                            listChanges[listValues][4],
+                                            listChanges[listValues][5],
+                                            listChanges[listValues][6]);
                                 }
                             }
                         }

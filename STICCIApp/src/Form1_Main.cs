@@ -26,7 +26,7 @@ namespace STICCIApp
 
             helpProvider = new HelpProvider();
             helpProvider.HelpNamespace = "STICCI.chm";
-            helpProvider.SetShowHelp(this, true);;
+            helpProvider.SetShowHelp(this, true);
             helpProvider.SetShowHelp(but_Help, true);
         }
 

@@ -86,8 +86,7 @@ namespace STICCIApp
                             sw.WriteLine(row.Cells[1].Value.ToString() + ";" + row.Cells[2].Value.ToString());
                         }
                     }
-                    var x = MessageBox.Show(this, "File '" + filename + "' generated successfully. ¿Do you wish to open it?", "Success", MessageBoxButtons.YesNo);
-                    if (x == DialogResult.Yes)
+                    if (MessageBox.Show(this, "File '" + filename + "' generated successfully. ¿Do you wish to open it?", "Success", MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         Process.Start(filename);
                     }
@@ -137,23 +136,16 @@ namespace STICCIApp
             Form2c_Merge f = new Form2c_Merge(listData, dgv_Stats.Columns[1].HeaderText, this);
             if (f.ShowDialog() == DialogResult.OK)
             {
-                Dictionary<string, string> listChanges = new Dictionary<string, string>();
                 string chosenData = f.GetChosenData();
-                object valueChangeof = chosenData;
-                int newCount = 0, totalCounts = dgv_Stats.Rows.Count;
-                ChangesClass changes;
-                bool apply = true;
-                changes = new ChangesSimpleClass();
+                int newCount = 0;
+                ChangesSimpleClass changes = new ChangesSimpleClass();
                 foreach (int id in selectedRows)
                 {
                     // Rows that already hold the chosen value are not added as changes, so mapping
                     // a value onto itself never happens.
                     if (dgv_Stats.Rows[id].Cells[1].Value.ToString() != chosenData)
                     {
-                        if (apply)
-                        {
-                            ((ChangesSimpleClass)changes).listChanges[dgv_Stats.Rows[id].Cells[1].Value.ToString()] = valueChangeof;
-                        }
+                        changes.listChanges[dgv_Stats.Rows[id].Cells[1].Value.ToString()] = chosenData;
                     }
                     // The merged row's count is the sum of all selected counts, including the row
                     // whose value already equals the chosen one. For example, 3 + 5 + 2 gives 10.

@@ -45,7 +45,7 @@ namespace STICCIApp
             pan_DGV.Width = ClientSize.Width - 50;
             // Whatever is left of the window height after the buttons and margin goes to the
             // panel. When the grid is taller than that, AutoScroll adds a scrollbar.
-            pan_DGV.Height = (int)(this.Height - but_Cancel.Height - 100);
+            pan_DGV.Height = this.Height - but_Cancel.Height - 100;
             pan_DGV.Left = 25;
             pan_DGV.Top = 25;
             // The grid is narrowed by the scrollbar width when the panel scrolls, so its right

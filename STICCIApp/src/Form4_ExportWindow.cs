@@ -180,7 +180,7 @@ namespace STICCIApp
         /// <summary>
         /// The form is loaded.
         /// </summary>
-        private void FormMain_Load(object sender, EventArgs e)
+        private void Form4_ExportWindow_Load(object sender, EventArgs e)
         {
             // Load clears the format buttons again after construction, with the same result.
             rbWoS.Checked = false; rbScopus.Checked = false; rbBIB.Checked = false; rbCSV.Checked = false; rbRIS.Checked = false;
@@ -296,8 +296,6 @@ namespace STICCIApp
                             worksheet.SetValue(rowCC, 1, cc.ShortName);
                             worksheet.SetValue(rowCC, 2, "Appearances");
                             rowCC++;
-                            // No fixed step: the value axis picks its own.
-                            int? chartUnit = null;
                             foreach (KeyValuePair<string, int> dcc in statistics)
                             {
                                 worksheet.SetValue(rowCC, 1, dcc.Key);
@@ -317,7 +315,6 @@ namespace STICCIApp
                             chart.Title.Text = cc.FullName;
                             chart.XAxis.Title.Text = cc.ShortName;
                             chart.YAxis.Title.Text = "Appearances";
-                            chart.YAxis.MajorUnit = chartUnit;
                             chart.Legend.Position = eLegendPosition.Right;
                             // add a legend
                             chart.Legend.Add();
@@ -669,7 +666,7 @@ namespace STICCIApp
             this.Name = "Form4_ExportWindow";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "STICCI.eu";
-            this.Load += new System.EventHandler(this.FormMain_Load);
+            this.Load += new System.EventHandler(this.Form4_ExportWindow_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox3.ResumeLayout(false);
